@@ -80,8 +80,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 						else if (state == Resources.States_UnCompleted)
 						{
 							// UnCompleted covers InProgress, Pending, Paused and Submitted.
-							if (transferStatus.State == TransferState.InProgress || transferStatus.State == TransferState.Pending
-								|| transferStatus.State == TransferState.Paused || transferStatus.State == TransferState.Submitted)
+							if (transferStatus.State == TransferState.Transferring || transferStatus.State == TransferState.Pending
+								|| transferStatus.State == TransferState.Paused || transferStatus.State == TransferState.Submitting)
 							{
 								blnIsValidState = true;
 							}
@@ -127,7 +127,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 						}
 						else if (state == Resources.TransferState_InProgress)
 						{
-							if (transferStatus.State == TransferState.InProgress)
+							if (transferStatus.State == TransferState.Transferring)
 							{
 								blnIsValidState = true;
 							}
@@ -139,7 +139,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
 						else if (state == Resources.TransferState_Completed)
 						{
-							if (transferStatus.State == TransferState.Completed)
+							if (transferStatus.State == TransferState.Complete)
 							{
 								blnIsValidState = true;
 								break;

@@ -296,9 +296,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             bool isResubmit=true;
             TransferItem[] transferItemArray = new TransferItem[selectedItems.Count];
             int index = 0;
-            string sourceURI = string.Empty;
-            string destinationURI = string.Empty;
-            string submittingTime = string.Empty;
+            URI sourceURI = null;
+            URI destinationURI = null;
+            DateTime submittingTime;
             string transferToken = string.Empty;            
             TransferToken[] transferTokenArray = new TransferToken[selectedItems.Count];
 
@@ -367,8 +367,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
-                    if (listItemTag.CurrentTransferState == TransferState.Submitted || listItemTag.CurrentTransferState == TransferState.Submitting ||
-                        listItemTag.CurrentTransferState == TransferState.Pending || listItemTag.CurrentTransferState == TransferState.InProgress
+                    if (listItemTag.CurrentTransferState == TransferState.Submitting || listItemTag.CurrentTransferState == TransferState.Submitting ||
+                        listItemTag.CurrentTransferState == TransferState.Pending || listItemTag.CurrentTransferState == TransferState.Transferring
                         )
                     {
                         // The role is queried again on every call, so a role change shows on the
@@ -414,7 +414,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
-                    if (listItemTag.CurrentTransferState == TransferState.InProgress || listItemTag.CurrentTransferState == TransferState.Submitting ||
+                    if (listItemTag.CurrentTransferState == TransferState.Transferring || listItemTag.CurrentTransferState == TransferState.Submitting ||
                         listItemTag.CurrentTransferState == TransferState.Pending)
                     {
                         if (m_blnUserHasMediaManagerRole)

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Net;
 
-using Minerex.MediaFrame.MAMUIControlBase;
 using Minerex.MediaFrame.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
 using System.Collections.Generic;

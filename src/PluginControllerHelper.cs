@@ -7,7 +7,6 @@ using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
 using Minerex.MediaFrame.Transfer;
-using Minerex.MediaFrame.Storage;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 {

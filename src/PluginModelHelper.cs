@@ -172,7 +172,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             }
             if (mdiIDs == null)
             {
-                EventLoggingService.GetInstance().LogEvent(pluginObj, EventType.Information, EventSeverity.Info,
+                EventLoggingService.GetInstance().LogEvent(pluginObj, EventType.Information, EventSeverity.Information,
                     "The MDI Identites are null");
                 return;
             }

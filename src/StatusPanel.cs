@@ -38,7 +38,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             switch (m_panelState)
             {
-                case TransferState.Error:
+                case TransferState.Failed:
                     myImage = Resources.errorbg;
                     break;
 

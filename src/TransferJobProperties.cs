@@ -198,10 +198,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             // This only ever disables the priority controls and never re-enables them. Once a job
             // reaches one of these states, they stay off for the life of the dialog.
-            if (newTransferMonitor.CurrentTransferState == TransferState.TransferCompleted ||
-                newTransferMonitor.CurrentTransferState == TransferState.TransferCancelled ||
-                newTransferMonitor.CurrentTransferState == TransferState.TransferCancelling ||
-                newTransferMonitor.CurrentTransferState == TransferState.TransferPausing)
+            if (newTransferMonitor.CurrentTransferState == TransferState.Complete ||
+                newTransferMonitor.CurrentTransferState == TransferState.Cancelled ||
+                newTransferMonitor.CurrentTransferState == TransferState.Failed ||
+                newTransferMonitor.CurrentTransferState == TransferState.CompleteWithException)
             {
                 if (m_jobProperties.lblEstTimeToCompletion.Text.Length > 0)
                 {
@@ -216,9 +216,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     m_jobProperties.btnApplyChanges.Enabled = false;
                 }
             }
-            else if (newTransferMonitor.CurrentTransferState == TransferState.TransferPending ||
-                     newTransferMonitor.CurrentTransferState == TransferState.TransferPaused ||
-                     newTransferMonitor.CurrentTransferState == TransferState.TransferStarted)
+            else if (newTransferMonitor.CurrentTransferState == TransferState.Pending ||
+                     newTransferMonitor.CurrentTransferState == TransferState.Paused ||
+                     newTransferMonitor.CurrentTransferState == TransferState.Transferring)
             {
                 propertyValue = PluginModelHelper.TimeSpanToFriendlyString(newTransferMonitor.RemainingTime);
                 if (m_jobProperties.lblEstTimeToCompletion.Text != propertyValue)
@@ -520,7 +520,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             lblEstTimeToCompletion.Text = "";
 
             // The Move bit alone decides "moving" versus "copying", whatever other flags are set.
-            bool isDTU = ((int)objStatusMonitor.TransferFlag & (int)TransferFlag.Move) == (int)TransferFlag.Move;
+            bool isDTU = ((int)objStatusMonitor.TransferFlag & (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE) == (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE;
 
             string labelText = Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Label_Copying;
             if (isDTU)
@@ -565,14 +565,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             // Medium is the default selection. It stays selected when the options hold no
             // "Priority" entry.
-            comboPriority.SelectedItem = PriorityEnum.Medium;
+            comboPriority.SelectedItem = PriorityEnum.Normal;
             // A Medium job with no transfer options gets a disabled read-only box in place of the
             // combo, and Apply is turned off.
-            if (objStatusMonitor.Priority.Equals(PriorityEnum.Medium.ToString()) && (m_tempStatusMonitorObj.TransferOptions == null || m_tempStatusMonitorObj.TransferOptions.Length == 0))
+            if (objStatusMonitor.Priority.Equals(PriorityEnum.Normal.ToString()) && (m_tempStatusMonitorObj.TransferOptions == null || m_tempStatusMonitorObj.TransferOptions.Length == 0))
             {
                 comboPriority.Visible = false;
                 textBoxPriorityNotSupported.Visible = true;
-                textBoxPriorityNotSupported.Text = PriorityEnum.Medium.ToString();
+                textBoxPriorityNotSupported.Text = PriorityEnum.Normal.ToString();
                 textBoxPriorityNotSupported.Enabled = false;
                 btnApplyChanges.Enabled = false;
             }
@@ -600,7 +600,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         // m_oldPriority is the baseline for Apply. If no "Priority" option is
                         // found, it stays empty, and any selection then counts as a change.
                         comboPriority.Text = m_oldPriority;
-                        m_mdiName = transferOption.MDIName;
+                        m_mdiName = transferOption.Mdi.Device;
                         break;
                     }
                 }
@@ -626,17 +626,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             panel1.TransferState = objStatusMonitor.CurrentTransferState;
 
-            if (objStatusMonitor.CurrentTransferState == TransferState.TransferCompleted ||
-                objStatusMonitor.CurrentTransferState == TransferState.TransferCancelled ||
-                objStatusMonitor.CurrentTransferState == TransferState.TransferCancelling ||
-                objStatusMonitor.CurrentTransferState == TransferState.TransferPausing)
+            if (objStatusMonitor.CurrentTransferState == TransferState.Complete ||
+                objStatusMonitor.CurrentTransferState == TransferState.Cancelled ||
+                objStatusMonitor.CurrentTransferState == TransferState.Failed ||
+                objStatusMonitor.CurrentTransferState == TransferState.CompleteWithException)
             {
                 comboPriority.Enabled = false;
                 btnApplyChanges.Enabled = false;
             }
-            else if (objStatusMonitor.CurrentTransferState == TransferState.TransferPending ||
-                objStatusMonitor.CurrentTransferState == TransferState.TransferPaused ||
-                objStatusMonitor.CurrentTransferState == TransferState.TransferStarted)
+            else if (objStatusMonitor.CurrentTransferState == TransferState.Pending ||
+                objStatusMonitor.CurrentTransferState == TransferState.Paused ||
+                objStatusMonitor.CurrentTransferState == TransferState.Transferring)
             {
                 string propertyValue = PluginModelHelper.TimeSpanToFriendlyString(objStatusMonitor.RemainingTime);
                 lblEstTimeToCompletion.Text = propertyValue;
@@ -679,7 +679,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // A failure is logged with its stack trace and shown to the operator. It is
                     // not rethrown, and the priority baseline is left unchanged.
-                    EventLoggingService.GetInstance().LogEvent(this, EventType.CUSTOMEVENT, EventSeverity.ERROR, "Exception during UpdateTransferOption : " + exception.Message + " : Stacktrace : " + exception.StackTrace.ToString());
+                    EventLoggingService.GetInstance().LogEvent(this, EventType.CUSTOMEVENT, EventSeverity.Error, "Exception during UpdateTransferOption : " + exception.Message + " : Stacktrace : " + exception.StackTrace.ToString());
                     MessageBoxEx.Show(this, Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Error_Text_Updating_Options, exception, Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Error_Text_Failed_To_Update_Transfer_Options_Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }

@@ -669,7 +669,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 			this.toolStrip4.Size = new System.Drawing.Size(888, 25);
 			this.toolStrip4.TabIndex = 1;
 			this.toolStrip4.Text = "toolStrip4";
-			this.toolStrip4.Visible = false;
 			this.toolStrip4.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.toolStrip4_ItemClicked);
 			// 
 			// toolStripLabel2

@@ -4,26 +4,15 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
-using MDServiceAgent.Transfer;
-using MDServiceAgent.Jobs.TransferJobs;
 
 using MAMUIS = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared;
-using MAMUI = Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
+using Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
 
-using DLT = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List.Icons;
 
-using LFW = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices.LicenseFramework;
 
-using MDServiceIntf = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices.MDService.Interface;
-using TMArgs = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer.TransferManagerEventArgs;
 
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Framework.Transfer;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Framework;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Perspectives;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.ExternalTransfer;
-using Minerex.MediaFrame.MAMUIPlugins.Transfer.Jobs;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer

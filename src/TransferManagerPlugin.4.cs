@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Minerex.MAM.Web.Proxy.Media.Frame;
-using Minerex.MAM.Web.Proxy.Media.Frame.Saaf.Core;
 using System.Windows.Forms;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared;
@@ -10,8 +8,6 @@ using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.MiscControls;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices;
 using System.Drawing;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Help;
-using Minerex.MAM.Web.Proxy.Media.Frame.Saaf.Core.LicenseManager;
 using System.Diagnostics;
 using Microsoft.Win32;
 

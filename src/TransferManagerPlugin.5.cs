@@ -6,16 +6,12 @@ using Microsoft.Win32;
 
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Settings;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Customization;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Licensing;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.ServiceDef;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
 
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
 
-using Minerex.Gang;
 
-using Minerex.SystemFramework.DebugDiagnostics;
 
 using Gui = Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources;
 
@@ -635,7 +631,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 string strItem = this.toolStripJobsFilterComboBox.SelectedItem.ToString();
                 // While a save is selecting the new name, the filter is not reloaded from
                 // settings.
-                if (!this.m_blnSave)
+                if (!m_blnSave)
                 {
                     this.AssignSelectedFilterToUI(true, strItem);
                 }
@@ -710,7 +706,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     toolStripJobsFilterComboBox.Items.Add(objJobsFilter.FilterName);
                     // The flag is raised around the selection so the combo handler does not
                     // re-apply the filter that was just saved.
-                    this.m_blnSave = true;
+                    m_blnSave = true;
                     toolStripJobsFilterComboBox.SelectedItem = objJobsFilter.FilterName;
                     m_blnSave = false;
                     this.toolStripBtnDelete.Enabled = true;

@@ -9,16 +9,9 @@ using System.Runtime.Remoting.Lifetime;
 
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Menu;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.DotNetBar;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.General;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.PropertyBag;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Input;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.SplitControl;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Metadata;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 {

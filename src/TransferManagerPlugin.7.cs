@@ -15,9 +15,7 @@ using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIControlBase;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Settings;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
-using Minerex.MediaFrame.Transfer.Proxy;
 using Minerex.MediaFrame.Subscriptions;
-using Minerex.MediaFrame.Framework.UI.Transfer;
 using EventType = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog.EventType;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer

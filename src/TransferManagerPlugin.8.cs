@@ -14,13 +14,11 @@ using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Settings;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
-using MediaFrameTypes;
-using TMConnectors = Minerex.MediaFrame.MAMUIPlugins.Transfer.TransferManagerPluginControl;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Enumerations = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Enumerations;
-using Minerex.MediaFrame.MAMUIPlugins.Transfer.Localization;
 using Minerex.NewsBrowse.LicenseManager.Proxy;
+using Minerex.MediaFrame.Transfer;
 using MF = Minerex.MediaFrame.Transfer;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
@@ -271,7 +269,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 else
                 {
                     //Log Event.              
-                    objEventLog.LogEvent(this, EventType.SYSTEM, EventSeverity.MAJOR, "There are no MDIs registered in ASK");
+                    objEventLog.LogEvent(this, EventType.SYSTEM, EventSeverity.Major, "There are no MDIs registered in ASK");
                     return trf_items;
                 }
 
@@ -418,7 +416,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // "Copy Options" and PartialCopy passes an empty string, so both always copy.
                     if (copyORMove.Equals("Move Options"))
                     {
-                        flag = TMConnectors.Flag.TRANSFER_FLAG_MOVE;
+                        flag = MF.TRANSFER_FLAG.TRANSFER_FLAG_MOVE;
                     }
 
                     RegisteredType regType = Helper.GetRegisteredTypeForURI(srcURI, destContainerURI, dest_Id.Uri.RegisteredType);
@@ -570,8 +568,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             if (blnIsSerialize)
             {
-                // The list is copied into the array that is stored under this settings key.
-                // Reading back only replaces that array, not m_lstSavedTransferOptions.
+                // The list is copied into the array that is stored under this settings key, and
+                // reading back fills the list from that array.
                 m_savedOptions = new TransferPluginSavedTransferOptions[m_lstSavedTransferOptions.Count];
                 int i = 0;
                 foreach (TransferPluginSavedTransferOptions item in m_lstSavedTransferOptions)
@@ -584,6 +582,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 m_savedOptions = null;
                 m_savedOptions = (TransferPluginSavedTransferOptions[])SettingsService.GetInstance().Deserialize("TransferManagerPlugin:SavedTransferOptions", typeof(TransferPluginSavedTransferOptions[]), false);
+                m_lstSavedTransferOptions.Clear();
+                if (m_savedOptions != null)
+                {
+                    m_lstSavedTransferOptions.AddRange(m_savedOptions);
+                }
             }
         }
 

@@ -5,12 +5,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
     using System.Drawing;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.WaitCursor;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.TransferManagerMonitoring;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.TransferManagerFilter;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.TransferManagerDescriptors;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.TransferManagerDialogs;
-    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.WebControl;
     using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
 
     public partial class TransferManagerPlugin : MAMUIControlBase.MAMUIControl, MAMUIShared.Transfer.ITransferManagerControl

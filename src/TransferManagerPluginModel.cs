@@ -3,6 +3,7 @@ using Minerex.MediaFrame.MAMUIPlugins;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer;
 using Minerex.MediaFrame.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared;
+using EventLog = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Licensing;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.MiscControls;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
@@ -733,7 +734,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     else if (transferState == Properties.Resources.States_UnCompleted)
                     {
                         bAll = true;
-                        states = new TransferState[] { TransferState.Pending, TransferState.InProgress, TransferState.Paused };
+                        states = new TransferState[] { TransferState.Pending, TransferState.Transferring, TransferState.Paused };
                         m_transferFilter.CompletionStates = states;
                     }
                     else if (transferState == Properties.Resources.TransferState_Completed)
@@ -773,7 +774,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         }
                         else if (state == Properties.Resources.TransferState_InProgress)
                         {
-                            states[iCurrByDefault++] = TransferState.InProgress;
+                            states[iCurrByDefault++] = TransferState.Transferring;
 
                         }
                         else if (state == Properties.Resources.TransferState_Paused)

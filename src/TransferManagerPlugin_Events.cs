@@ -9,8 +9,6 @@ using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Licensing;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.MiscControls;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.InformationService;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.DataQueries;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
 using GUIStrings = Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources;
 using Minerex.MediaFrame;

@@ -7,12 +7,8 @@ using Minerex.MediaFrame.Transfer;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties;
 
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.SearchService;
 using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.StorageDevice;
-using Namespace_ComplexDescriptors = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.ComplexDescriptors;
 using Namespace_CoreServices = Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices;
-using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Interfaces;
 
 namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 {
@@ -215,7 +211,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             SetAutoRenameText(destRegType);
 
-            TRANSFER_FLAG tflags = TRANSFER_FLAG.NONE;
+            TRANSFER_FLAG tflags = TRANSFER_FLAG.TRANSFER_FLAG_None;
             destContainerURI = new URI(destContainerURI.URL, destRegType);
 
             TransferGoal goal = new TransferGoal(sourceURI, destContainerURI, tflags);
@@ -234,7 +230,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             catch (System.Exception e)
             {
                 PluginModelHelper.pluginObj.objEventLog.LogEvent(PluginModelHelper.pluginObj, EventType.Warning,
-                    EventSeverity.Info, "Exception during GetTransferOptionsAndChoices : Message :" + e.Message + " : Stacktrace : " + e.StackTrace);
+                    EventSeverity.Information, "Exception during GetTransferOptionsAndChoices : Message :" + e.Message + " : Stacktrace : " + e.StackTrace);
                 throw;
             }
             AddControlsToUI(m_trOption, m_trOptionChoices, null, enableAutoRename, false);
@@ -332,8 +328,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 m_deviceRegType = objSavedOptions.DeviceRegisteredType;
 
                 //HOT108.1 - Type conversion with auto-detect: Transfer plugin event check
-                Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.URI emptySource = new Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.URI(Helper.domainName, "*", "*", "*", m_srcReg);
-                Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.URI emptyDest = new Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.AppServer.URI(Helper.domainName, "*", "*", "*", m_destContRegType);
+                URI emptySource = new URI(Helper.domainName, "*", "*", "*", m_srcReg);
+                URI emptyDest = new URI(Helper.domainName, "*", "*", "*", m_destContRegType);
                 destRegType = Helper.GetRegisteredTypeForURI(emptySource, emptyDest, m_deviceRegType);
                 
                 SetAutoRenameText(destRegType);

@@ -35,7 +35,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         private URI destinationURI;
 
         // Stores the transfer state
-        private TransferState transferState = TransferState.UNKNOWN;
+        private TransferState transferState = TransferState.Unknown;
         /// <summary>
         /// Takes the flag passed to each UpdateTransferStatus call; false until the first update.
         /// </summary>
@@ -56,7 +56,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         private DateTime transferStartTime = DateTime.Now;
 
         // TransferOption "Priority"
-        private PriorityEnum transferPriority = PriorityEnum.NORMAL;
+        private PriorityEnum transferPriority = PriorityEnum.Normal;
 
         //hold the total transfer completion time
         private TimeSpan transferCompletionTime = TimeSpan.MaxValue;
@@ -473,10 +473,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             // Outputs default to not supported and NORMAL. Callers get these when the transfer has
             // no options or the lookup throws.
-            PriorityEnum TempTransferPriority = PriorityEnum.NORMAL;
+            PriorityEnum TempTransferPriority = PriorityEnum.Normal;
             bool priorityOpionIsPresent = false;
             blnIsPrioritySupported = false;
-            transferOptionValue = PriorityEnum.NORMAL;
+            transferOptionValue = PriorityEnum.Normal;
 
             //Checking for Transfer options and retrieved it to get the priority option
             try
@@ -559,12 +559,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // Completion time is measured from transferStartTime, which defaults to
                 // construction time unless UpdateTransferStartTime ran before the FINISHED
                 // notification.
-                if (tStatus.State == TransferState.FINISHED)
+                if (tStatus.State == TransferState.Complete)
                 {
                     transferCompletionTime =
                         CalculateTotalTimeTaken(transferStartTime, notifyTime);
                 }
-                else if (tStatus.State == TransferState.FAILED_BY_THE_SYSTEM)
+                else if (tStatus.State == TransferState.Failed)
                 {
                     // The error text is set only on FAILED_BY_THE_SYSTEM. In other states it keeps
                     // its previous value.
@@ -583,7 +583,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 percentCompleted = tStatus.PercentageCompleted;
 
                 bool blnIsPrioritySupported = false;
-                PriorityEnum transferOptionValue = PriorityEnum.NORMAL;
+                PriorityEnum transferOptionValue = PriorityEnum.Normal;
 
                 CheckTransferPrioritySupport(tStatus,
                                             out blnIsPrioritySupported,
@@ -597,16 +597,16 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
                 else
                 {
-                    transferPriority = PriorityEnum.NORMAL;
+                    transferPriority = PriorityEnum.Normal;
                 }
 
                 percentRemaining = CalculatePercentRemaining();
 
                 // Paused, finished and failed transfers show zero remaining time. All other states
                 // are extrapolated from progress.
-                if (tStatus.State == TransferState.PAUSED ||
-                    tStatus.State == TransferState.FINISHED ||
-                    tStatus.State == TransferState.FAILED_BY_THE_SYSTEM)
+                if (tStatus.State == TransferState.Paused ||
+                    tStatus.State == TransferState.Complete ||
+                    tStatus.State == TransferState.Failed)
                 {
                     estimatedRemTime = TimeSpan.Zero;
                 }

@@ -1,0 +1,130 @@
+namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
+{
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
+    using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer;
+    using Minerex.MediaFrame.Subscriptions;
+
+    public partial class TransferManagerPlugin
+    {
+        #region Designer controls
+        internal System.ComponentModel.IContainer components;
+        internal MenuItem mnuAddFields;
+        internal MenuItem mnuCancel;
+        internal MenuItem mnuPause;
+        internal MenuItem mnuProperties;
+        internal MenuItem mnuRemoveColumn;
+        internal MenuItem mnuResubmit;
+        internal MenuItem mnuResume;
+        internal MenuItem mnuViewTransfers;
+        internal Panel TransferManagerPlugin_Fill_Panel;
+        internal MAMUIShared.MiscControls.TabControlEX tabControl;
+        internal MAMUIShared.MiscControls.TabPageEX jobsTabPage;
+        internal MAMUIShared.List.MediaFrameListView jobsListView;
+        internal ContextMenuStrip contextMenu;
+        internal ToolStripMenuItem cancelMenuItem;
+        internal ToolStripMenuItem resubmitMenuItem;
+        internal ToolStripMenuItem propertiesMenuItem;
+        internal ToolStripMenuItem viewTransfersMenuItem;
+        internal ToolStrip toolStrip2;
+        internal ToolStripLabel toolStripLabel3;
+        internal ToolStripComboBox toolStripSplitJobsStates;
+        internal ToolStripSeparator toolStripSeparator8;
+        internal ToolStripLabel toolStripLabel4;
+        internal ToolStripComboBox toolStripSplitJobsQueues;
+        internal ToolStripSeparator toolStripSeparator9;
+        internal ToolStripLabel toolStripLabel5;
+        internal ToolStripComboBox toolStripSplitJobsSubmittedBy;
+        internal ToolStripSeparator toolStripSeparator10;
+        internal ToolStripButton toolStripBtnSave;
+        internal ToolStripButton toolStripBtnReset;
+        internal ToolStrip toolStrip1;
+        internal ToolStripLabel toolStripLabel1;
+        internal ToolStripComboBox toolStripJobsFilterComboBox;
+        internal ToolStripButton toolStripBtnShowDetails;
+        internal ToolStripButton toolStripBtnDelete;
+        internal ToolStripButton toolStripBtnRefresh;
+        internal MAMUIShared.MiscControls.TabPageEX devicesTabPage;
+        internal MAMUIShared.List.MediaFrameListView devicesListView;
+        internal MAMUIShared.MiscControls.TabPageEX logsTabPage;
+        internal MAMUIShared.List.MediaFrameListView logsListView;
+        internal ToolStrip toolStrip5;
+        internal ToolStripLabel toolStripLabel6;
+        internal ToolStripComboBox toolStripSplitLogsStates;
+        internal ToolStripSeparator toolStripSeparator11;
+        internal ToolStripLabel toolStripLabel7;
+        internal ToolStripComboBox toolStripSplitLogsQueues;
+        internal ToolStripSeparator toolStripSeparator12;
+        internal ToolStripLabel toolStripLabel8;
+        internal ToolStripComboBox toolStripSplitLogsSubmit;
+        internal ToolStripSeparator toolStripSeparator13;
+        internal ToolStripLabel toolStripLabel9;
+        internal ToolStripComboBox toolStripSplitLogsUser;
+        internal ToolStripSeparator toolStripSeparator14;
+        internal ToolStripButton toolStripBtnLogsReset;
+        internal ToolStripButton toolStripBtnLogsSave;
+        internal ToolStrip toolStrip4;
+        internal ToolStripLabel toolStripLabel2;
+        internal ToolStripComboBox toolStripLogsFilterComboBox;
+        internal ToolStripButton toolStripBtnLogsFind;
+        internal ToolStripButton toolStripButtonLogsShowDetails;
+        internal ToolStripButton toolStripButtonLogsDelete;
+        internal ToolStripMenuItem pauseMenuItem;
+        internal ToolStripMenuItem resumeMenuItem;
+        internal CheckedListBox chcklistboxState_Jobs;
+        internal CheckedListBox chcklistboxQueues_Jobs;
+        internal CheckedListBox chcklistboxUsers_Jobs;
+        internal Panel customDatePanel;
+        internal DateTimePicker dateTimePickerTo;
+        internal DateTimePicker dateTimePickerFrom;
+        internal Label label2;
+        internal Label label1;
+        internal CheckedListBox chcklistboxUsers_Logs;
+        internal CheckedListBox chcklistboxState_Logs;
+        internal CheckedListBox chcklistboxQueues_Logs;
+        internal ContextMenuStrip closeContextMenu;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn4;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn5;
+        internal DataGridViewTextBoxColumn dataGridViewTextBoxColumn6;
+        internal Timer timerJobsStatusChange;
+        internal Timer timerJobsQueuesChanged;
+        internal Timer timerJobsUserChanged;
+        internal Timer timerLogsStatusChanged;
+        internal Timer timerLogsQueuesChanged;
+        internal Timer timerLogsSubmitChanged;
+        internal Timer timerLogsUserChanged;
+        #endregion
+
+        #region State
+        private ActiveTransferJobCountChangeHandler a;
+        internal LogsController objLogsController;
+        internal DeviceController objDeviceController;
+        internal EventLoggingService objEventLog;
+        private SubscriptionService m_jobsSubService;
+        internal Identity[] m_mdiIDs;
+        internal ArrayList m_lstOnlineJobsMDIs = new ArrayList();
+        internal ArrayList m_lstOfflineJobsMDIs = new ArrayList();
+        internal ArrayList m_lstRemoteJobsMDIs = new ArrayList();
+        internal ArrayList m_lstOnlineLogsMDIs = new ArrayList();
+        internal ArrayList m_lstOfflineLogsMDIs = new ArrayList();
+        internal ArrayList m_lstRemoteLogsMDIs = new ArrayList();
+        internal ArrayList m_lstJobsListViewCols = new ArrayList();
+        internal ArrayList lstJobsListViewColWidth;
+        internal ArrayList m_lstLogsListViewCols = new ArrayList();
+        internal ArrayList lstLogsListViewColWidth;
+        internal ArrayList m_lstDeviceListViewCols = new ArrayList();
+        internal ArrayList lstDeviceListViewColWidth;
+        internal TransferPluginJobsSavedFilters[] m_pluginJobsSavedFilters;
+        internal TransferPluginLogsSavedFilters[] m_pluginLogsSavedFilters;
+        private TransferPluginSavedTransferOptions[] m_savedOptions;
+        internal List<TransferPluginSavedTransferOptions> m_lstSavedTransferOptions = new List<TransferPluginSavedTransferOptions>();
+        internal TransferPluginSavedTransferOptions m_optionHelperObj;
+        private bool m_blnIsDateRefreshed;
+        #endregion
+    }
+}
