@@ -23,17 +23,18 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.Transfer
         {
             if (s_instance == null)
             {
-                string data = Path.Combine(Path.GetDirectoryName(typeof(TransferManagerService).Assembly.Location), "TransferServerData.xml");
-                s_instance = new TransferManagerService { TransferService = new Minerex.MediaFrame.Transfer.TransferService(data) };
-                URI.LocalDomainName = s_instance.TransferService.Domain;
+                s_instance = new TransferManagerService();
+                Reset();
             }
             return s_instance;
         }
 
-        /// <summary>Starts a new server from the data file, dropping every job made since.</summary>
+        /// <summary>Starts the server anew from the data file, dropping every job made since.</summary>
         public static void Reset()
         {
-            s_instance = null;
+            string data = Path.Combine(Path.GetDirectoryName(typeof(TransferManagerService).Assembly.Location), "TransferServerData.xml");
+            GetInstance().TransferService = new Minerex.MediaFrame.Transfer.TransferService(data);
+            URI.LocalDomainName = s_instance.TransferService.Domain;
         }
 
         public void LogEvent(object sender, EventType type, EventSeverity severity, string message)

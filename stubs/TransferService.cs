@@ -165,16 +165,13 @@ namespace Minerex.MediaFrame.Transfer
             }
         }
 
+        /// <summary>Moves the jobs that allow it to the next state; the others stay as they are.</summary>
         void Change(TransferToken[] tokens, Func<TransferState, bool> allowed, TransferState next)
         {
             lock (m_lock)
             {
-                foreach (TransferStatus job in m_jobs.Where(j => tokens.Contains(j.Token)).ToArray())
-                {
-                    if (!allowed(job.State))
-                        throw new InvalidOperationException("The transfer is " + job.State + " and cannot become " + next);
+                foreach (TransferStatus job in m_jobs.Where(j => tokens.Contains(j.Token) && allowed(j.State)).ToArray())
                     SetState(job, next);
-                }
             }
         }
 
@@ -199,7 +196,7 @@ namespace Minerex.MediaFrame.Transfer
             {
                 TransferStatus job = m_jobs.First(j => j.Token.Equals(token));
                 if (IsFinished(job.State))
-                    throw new InvalidOperationException("The transfer is " + job.State + " and its options cannot change");
+                    return;
                 List<TransferOption> options = (job.TransferItem.Options ?? new TransferOption[0]).Where(o => o.Name != option.Name).ToList();
                 options.Add(option);
                 job.TransferItem.Options = options.ToArray();

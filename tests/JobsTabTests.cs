@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Minerex.MediaFrame.Transfer;
+using Minerex.MediaFrame.MAMUIPlugins.Transfer;
+using Xunit;
+
+public class JobsTabTests
+{
+    static string State(ListViewItem row)
+    {
+        return row.SubItems[3].Text;
+    }
+
+    static bool RowState(PluginHost host, string asset, string state)
+    {
+        return host.Plugin.jobsListView.Items.Cast<ListViewItem>().Any(r => r.Text == asset && State(r) == state);
+    }
+
+    [Fact]
+    public void CancelPauseAndResumeActOnTheServerAndTheRowsFollow()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.Select(host.Plugin.jobsListView, "flood_report");
+            host.Call("cancelMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => RowState(host, "flood_report", "Cancelled")));
+            Assert.Equal(TransferState.Cancelled, host.Job("flood_report").State);
+
+            PluginHost.Select(host.Plugin.jobsListView, "news_open");
+            host.Call("pauseMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Paused")));
+            host.Server.Step();
+            Assert.Equal(TransferState.Paused, host.Job("news_open").State);
+
+            host.Call("resumeMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Pending")));
+            host.Server.Step();
+            Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Transferring")));
+        }
+    }
+
+    [Fact]
+    public void ResubmitSendsTheJobAgainUnderANewToken()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            TransferManagerPlugin.m_selectedTab = "Jobs";
+            PluginHost.Select(host.Plugin.jobsListView, "sports_wrap");
+            host.Call("resubmitMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Server.GetTransferStatus().Count(j => j.TransferItem.Goal.SourceURI.AssetID == "sports_wrap") == 2));
+            Assert.True(PluginHost.Pump(() => RowState(host, "sports_wrap", "Pending")));
+        }
+    }
+
+    [Fact]
+    public void PropertiesChangeThePriorityOnTheServer()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            TransferManagerPlugin.m_selectedTab = "Jobs";
+            PluginHost.Select(host.Plugin.jobsListView, "flood_report");
+            PluginHost.OnNextWindow<TransferJobProperties>(dialog =>
+            {
+                ComboBox priority = PluginHost.Field<ComboBox>(dialog, "comboPriority");
+                priority.SelectedItem = PriorityEnum.Low;
+                PluginHost.Invoke(dialog, "btnApplyChanges_Click", null, EventArgs.Empty);
+            }, DialogResult.Cancel);
+            host.Call("propertiesMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => PriorityEnum.Low.Equals(host.Job("flood_report").TransferItem.Options.Single(o => o.Name == "Priority").Value)));
+        }
+    }
+}
