@@ -1286,6 +1286,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             lvi.ImageIndex = AskService.GetInstance().RegisteredTypeImageList.GetImageIndex(objTransferStatus.TransferItem.Goal.SourceURI.RegisteredType);
 
+            // Every submitter shown becomes a choice in the users lists of both tabs.
+            pluginObj.AddInitiators(statusInfoObject.Initiator);
             lv.Items.Add(lvi);
             return lvi;
 

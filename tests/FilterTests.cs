@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Minerex.MediaFrame.MAMUIPlugins.Transfer;
+using Xunit;
+
+public class FilterTests
+{
+    static void SaveAs(PluginHost host, string handler, ToolStripItem save, string name)
+    {
+        PluginHost.OnNextWindow<SaveDialog>(dialog => PluginHost.Field<TextBox>(dialog, "textBoxName").Text = name);
+        host.Click(handler, save);
+    }
+
+    [Fact]
+    public void AJobsFilterSavedThroughTheSaveDialogIsListedAgainAfterARestart()
+    {
+        string settings = PluginHost.NewSettingsFolder();
+        using (PluginHost host = new PluginHost(false))
+        {
+            host.Plugin.toolStripSplitJobsSubmittedBy.SelectedItem = "Current User";
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "mine");
+            Assert.Equal("mine", host.Plugin.toolStripJobsFilterComboBox.SelectedItem);
+            Assert.True(host.Plugin.toolStripBtnDelete.Enabled);
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            // Cleanup kept "mine" as the filter in use, so the restart applies it: only the current user's jobs.
+            Assert.Contains("mine", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
+            Assert.Equal("mine", host.Plugin.toolStripJobsFilterComboBox.SelectedItem);
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 2 && host.Plugin.jobsListView.Items.Cast<ListViewItem>().All(r => r.SubItems[6].Text == Environment.UserName)));
+        }
+    }
+
+    [Fact]
+    public void DeletingASavedJobsFilterRemovesItFromTheListAndTheSettings()
+    {
+        string settings = PluginHost.NewSettingsFolder();
+        using (PluginHost host = new PluginHost(false))
+        {
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "keep");
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "drop");
+            Func<string> question = PluginHost.AnswerMessageBox(DialogResult.Yes);
+            host.Click("toolStrip1_ItemClicked", host.Plugin.toolStripBtnDelete);
+            Assert.Equal("Delete the selected jobs filter?", question());
+            Assert.DoesNotContain("drop", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            string[] names = host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>().ToArray();
+            Assert.Contains("keep", names);
+            Assert.DoesNotContain("drop", names);
+        }
+    }
+
+    [Fact]
+    public void ResetShowsEveryJobUnderTheCustomFilter()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            host.Plugin.toolStripSplitJobsSubmittedBy.SelectedItem = "Current User";
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 2));
+            host.Click("toolStrip2_ItemClicked", host.Plugin.toolStripBtnReset);
+            Assert.Equal("Custom", host.Plugin.toolStripJobsFilterComboBox.SelectedItem);
+            Assert.True(host.Plugin.toolStrip2.Visible);
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 6));
+        }
+    }
+
+    [Fact]
+    public void LogsFindListsTheHistoryThatMatchesTheStateFilter()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 6));
+
+            host.Plugin.toolStripSplitLogsStates.SelectedItem = "Failed";
+            host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 2));
+            Assert.Equal(new[] { "morning_show", "sports_wrap" }, host.Plugin.logsListView.Items.Cast<ListViewItem>().Select(r => r.Text).OrderBy(t => t));
+        }
+    }
+
+    [Fact]
+    public void ALogsFilterIsSavedDeletedAndReset()
+    {
+        string settings = PluginHost.NewSettingsFolder();
+        using (PluginHost host = new PluginHost(false))
+        {
+            host.Plugin.toolStripSplitLogsStates.SelectedItem = "Failed";
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "failures");
+            Assert.Equal("failures", host.Plugin.toolStripLogsFilterComboBox.SelectedItem);
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            Assert.Equal("failures", host.Plugin.toolStripLogsFilterComboBox.SelectedItem);
+            host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 2));
+
+            Func<string> question = PluginHost.AnswerMessageBox(DialogResult.Yes);
+            host.Click("toolStrip4_ItemClicked", host.Plugin.toolStripButtonLogsDelete);
+            Assert.Equal("Delete the selected logs filter?", question());
+            Assert.DoesNotContain("failures", host.Plugin.toolStripLogsFilterComboBox.Items.Cast<string>());
+
+            host.Click("toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsReset);
+            Assert.Equal("Custom", host.Plugin.toolStripLogsFilterComboBox.SelectedItem);
+            host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 6));
+        }
+    }
+}
