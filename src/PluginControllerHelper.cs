@@ -128,7 +128,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // order.
                     int columnIndexToBeRemoved = objMFListView.Columns.IndexOfKey(selectedColumnKey);
 
-                    foreach (ColumnHeader columnHeader in objMFListView.Columns)
+                    foreach (ColumnHeader columnHeader in new ArrayList(objMFListView.Columns))
                     {
                         if (columnHeader.Name.Equals(selectedColumnKey))
                         {

@@ -334,7 +334,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                         }
 
-                        foreach (ColumnHeader item in jobsListView.Columns)
+                        foreach (ColumnHeader item in new ArrayList(jobsListView.Columns))
                         {
                             // Built columns whose names are not in the saved list are removed. The
                             // required first column is the one exception and is always kept, so an

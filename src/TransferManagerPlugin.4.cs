@@ -136,7 +136,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					}
 
 					//Loop through the Columnshdrs and set the columnwidth according to the values set.
-					foreach (ColumnHeader colHeader in logsListView.Columns)
+					foreach (ColumnHeader colHeader in new ArrayList(logsListView.Columns))
 					{
                         // Any column missing from the stored selection is dropped, except the name
                         // column, which is always kept whatever was stored.

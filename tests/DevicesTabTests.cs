@@ -1,0 +1,53 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Minerex.MediaFrame.MAMUIPlugins.Transfer;
+using Xunit;
+
+public class DevicesTabTests
+{
+    [Fact]
+    public void DevicePropertiesListTheDevicesTransferServers()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.Pump(() => host.Plugin.devicesListView.Items.Count == 7);
+            host.Plugin.tabControl.SelectedTab = host.Plugin.devicesTabPage;
+            TransferManagerPlugin.m_selectedTab = "Devices";
+            string[] servers = null;
+            PluginHost.OnNextWindow<TransferServerProperties>(dialog =>
+                servers = dialog.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(r => r.Text + " " + r.SubItems[1].Text + " " + r.SubItems[2].Text).ToArray());
+            PluginHost.Select(host.Plugin.devicesListView, "K2-Studio");
+            host.Call("propertiesMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "127.0.0.1:8101 PRIMARY HTTP", "127.0.0.1:8102 SECONDARY FTP" }, servers);
+
+            // A device without transfer servers says so.
+            Func<string> message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            PluginHost.Select(host.Plugin.devicesListView, "FlashNet-Archive");
+            host.Call("propertiesMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal("Could not get the transfer servers for FlashNet-Archive.", message());
+        }
+    }
+
+    [Fact]
+    public void ViewTransfersOpensATabWithTheDevicesJobsOnlyOnce()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.Pump(() => host.Plugin.devicesListView.Items.Count == 7);
+            host.Plugin.tabControl.SelectedTab = host.Plugin.devicesTabPage;
+            PluginHost.Select(host.Plugin.devicesListView, "K2-Studio");
+            host.Call("viewtransfersMenuItem_Click", null, EventArgs.Empty);
+            TabPage tab = host.Plugin.tabControl.SelectedTab;
+            Assert.Equal("K2-Studio", tab.Text);
+            ListView jobs = tab.Controls.OfType<ListView>().Single();
+            Assert.True(PluginHost.Pump(() => jobs.Items.Count == 3));
+            Assert.Equal(new[] { "election", "flood_report", "holiday" }, jobs.Items.Cast<ListViewItem>().Select(r => r.Text).OrderBy(t => t));
+
+            host.Plugin.tabControl.SelectedIndex = 1;
+            host.Call("viewtransfersMenuItem_Click", null, EventArgs.Empty);
+            Assert.Same(tab, host.Plugin.tabControl.SelectedTab);
+            Assert.Equal(4, host.Plugin.tabControl.TabPages.Count);
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Minerex.MediaFrame;
+using Minerex.MediaFrame.Transfer;
+using Minerex.MediaFrame.MAMUIPlugins.Transfer;
+using Xunit;
+
+public class HostCallTests
+{
+    const string NewsOpen = "LOCALDOMAIN/K2-Studio/clips/news_open,video/k2movie";
+    const string NtfsExports = "LOCALDOMAIN/NTFS-Share/exports/x,container/ntfs";
+
+    [Fact]
+    public void TheActiveTransferCountsFollowTheJobsAndRaiseTheirEvent()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            Assert.True(PluginHost.Pump(() => host.Plugin.GetAllActiveTransferJobCount() == 2));
+            Assert.Equal(2, host.Plugin.GetCurrentUserActiveTransferJobCount());
+            int raised = 0;
+            host.Plugin.ActiveTransferJobCountChange += () => raised++;
+
+            PluginHost.Select(host.Plugin.jobsListView, "flood_report");
+            host.Call("cancelMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.GetAllActiveTransferJobCount() == 1));
+            Assert.Equal(1, host.Plugin.GetCurrentUserActiveTransferJobCount());
+            Assert.True(raised > 0);
+        }
+    }
+
+    [Fact]
+    public void CopyAndMoveStopAtTheLicenceCheckNamingTheRoleTheDevicesNeed()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            int jobs = host.Server.GetTransferStatus().Length;
+            Func<string> message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            host.Plugin.Copy(new[] { NewsOpen }, NtfsExports);
+            Assert.Equal("You are not allowed to transfer LOCALDOMAIN/K2-Studio/clips/news_open to LOCALDOMAIN/NTFS-Share/exports/x: the role TRANSFER is not licensed.", message());
+
+            message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            host.Plugin.Move(new[] { "LOCALDOMAIN/Diva-Archive/old/election,archive/profilegxfmovie" }, NtfsExports);
+            Assert.EndsWith("the role ADMIN is not licensed.", message());
+
+            message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            host.Plugin.Copy(new[] { NewsOpen }, "LOCALDOMAIN/FlashNet-Archive/news/x,container/flashnetarchive");
+            Assert.EndsWith("the role CHANNEL is not licensed.", message());
+
+            message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            host.Plugin.Copy(new[] { "LOCALDOMAIN/Nowhere/clips/a,video/k2movie" }, NtfsExports);
+            Assert.EndsWith("the device Nowhere is unknown.", message());
+
+            Assert.Equal(jobs, host.Server.GetTransferStatus().Length);
+        }
+    }
+
+    /// <summary>What Copy does once the licence check has passed.</summary>
+    static TransferItem[] ItemsBehindTheLicenceCheck(PluginHost host, string source)
+    {
+        return (TransferItem[])host.Call("GetTransferItems", new[] { Helper.GetURIForString(source) }, Helper.GetURIForString(NtfsExports), "Copy Options", false, null, null);
+    }
+
+    [Fact]
+    public void BehindTheLicenceCheckCopyAsksForOptionsRenamesAnExistingDestinationAndSubmits()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.OnNextWindow<TransferSettings>(dialog =>
+            {
+                ComboBox priority = dialog.Controls.Find("Priority:ComboBox", true).OfType<ComboBox>().Single();
+                priority.SelectedItem = PriorityEnum.High;
+                dialog.Controls.Find("checkBoxSaveSettings", true).OfType<CheckBox>().Single().Checked = true;
+                PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
+            });
+            // news_open already exists in NTFS-Share/exports, so a new name is asked for.
+            PluginHost.OnNextWindow<RenameDestination>(dialog => dialog.Controls.Find("textBoxAsset", true)[0].Text = "news_open_2");
+            TransferItem[] items = ItemsBehindTheLicenceCheck(host, NewsOpen);
+
+            TransferItem item = items.Single();
+            Assert.Equal("news_open_2", item.Goal.DestinationURI.AssetID);
+            Assert.Equal("general/ntfs.file", item.Goal.DestinationURI.RegisteredType.ToString());
+            Assert.Equal(PriorityEnum.High, item.Options.Single(o => o.Name == "Priority").Value);
+
+            TransferToken[] tokens;
+            PluginControllerHelper.DoTransfer(items, Helper.currentUser, out tokens);
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Cast<ListViewItem>().Count(r => r.Text == "news_open") == 2));
+
+            // The saved options answer the next copy of the same types without a dialog.
+            Assert.Equal(PriorityEnum.High, ItemsBehindTheLicenceCheck(host, "LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie").Single().Options.Single(o => o.Name == "Priority").Value);
+        }
+    }
+
+    [Fact]
+    public void BehindTheLicenceCheckIncompatibleTypesAreRefused()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            Assert.Throws<TransferManagerPluginModel.IncompatibleTypesException>(() => ItemsBehindTheLicenceCheck(host, "LOCALDOMAIN/NTFS-Share/exports/news_open,general/ntfs.file"));
+        }
+    }
+
+    [Fact]
+    public void TheSavedOptionsDialogRemovesASavedSetForGood()
+    {
+        string settings = PluginHost.NewSettingsFolder();
+        using (PluginHost host = new PluginHost(false))
+        {
+            PluginHost.OnNextWindow<TransferSettings>(dialog =>
+            {
+                dialog.Controls.Find("checkBoxSaveSettings", true).OfType<CheckBox>().Single().Checked = true;
+                PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
+            });
+            ItemsBehindTheLicenceCheck(host, "LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie");
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            string[] listed = null;
+            PluginHost.OnNextWindow<SavedTransferOptions>(dialog =>
+            {
+                ListView list = dialog.Controls.OfType<ListView>().Single();
+                listed = list.Items.Cast<ListViewItem>().Select(r => r.Text + " " + r.SubItems[1].Text).ToArray();
+                list.Items[0].Selected = true;
+                PluginHost.Invoke(dialog, "buttonRemove_Click", null, EventArgs.Empty);
+            });
+            host.Plugin.ShowSavedTransferOptionsDialog();
+            Assert.Equal(new[] { "video/k2movie container/ntfs" }, listed);
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            Assert.Empty(host.Plugin.m_lstSavedTransferOptions);
+        }
+    }
+}
