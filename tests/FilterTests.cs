@@ -109,4 +109,50 @@ public class FilterTests
             Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 6));
         }
     }
+
+    [Fact]
+    public void TheSaveDialogRefusesAnEmptyOrTakenName()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            string[] messages = new string[2];
+            DialogResult[] afterRefusals = new DialogResult[2];
+            PluginHost.OnNextWindow<SaveDialog>(dialog =>
+            {
+                TextBox name = PluginHost.Field<TextBox>(dialog, "textBoxName");
+                string[] tries = { "  ", "all" };
+                for (int i = 0; i < tries.Length; i++)
+                {
+                    name.Text = tries[i];
+                    Func<string> message = PluginHost.AnswerMessageBox(DialogResult.OK);
+                    PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
+                    messages[i] = message();
+                    afterRefusals[i] = dialog.DialogResult;
+                }
+                name.Text = "fresh";
+                PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
+            });
+            host.Click("toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave);
+            Assert.Equal(new[] { "Please enter a valid filter name.", "A filter with this name already exists." }, messages);
+            Assert.Equal(new[] { DialogResult.None, DialogResult.None }, afterRefusals);
+            Assert.Equal("fresh", host.Plugin.toolStripJobsFilterComboBox.SelectedItem);
+        }
+    }
+
+    [Fact]
+    public void ChoosingStatesInTheSelectorFiltersTheJobs()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.OnNextWindow<ItemSelector>(dialog =>
+            {
+                CheckedListBox states = host.Plugin.chcklistboxState_Jobs;
+                for (int i = 0; i < states.Items.Count; i++)
+                    states.SetItemChecked(i, (string)states.Items[i] == "Paused");
+            });
+            host.Plugin.toolStripSplitJobsStates.SelectedItem = "Choose...";
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 1));
+            Assert.Equal("weekend", host.Plugin.jobsListView.Items[0].Text);
+        }
+    }
 }

@@ -49,6 +49,10 @@ public class HostCallTests
             Assert.EndsWith("the role CHANNEL is not licensed.", message());
 
             message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            host.Plugin.PartialCopy(Helper.GetURIForString(NewsOpen), Helper.GetURIForString(NtfsExports), new TemporalPoint(10), new TemporalPoint(20));
+            Assert.EndsWith("the role TRANSFER is not licensed.", message());
+
+            message = PluginHost.AnswerMessageBox(DialogResult.OK);
             host.Plugin.Copy(new[] { "LOCALDOMAIN/Nowhere/clips/a,video/k2movie" }, NtfsExports);
             Assert.EndsWith("the device Nowhere is unknown.", message());
 
@@ -89,6 +93,24 @@ public class HostCallTests
 
             // The saved options answer the next copy of the same types without a dialog.
             Assert.Equal(PriorityEnum.High, ItemsBehindTheLicenceCheck(host, "LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie").Single().Options.Single(o => o.Name == "Priority").Value);
+        }
+    }
+
+    [Fact]
+    public void BehindTheLicenceCheckAPartialCopyCarriesItsRangeWhereTheServerOffersOne()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            TemporalPoint start = new TemporalPoint(10), end = new TemporalPoint(20);
+            PluginHost.OnNextWindow<TransferSettings>(dialog => PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty));
+            TransferItem[] items = (TransferItem[])host.Call("GetTransferItems", new[] { Helper.GetURIForString("LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie") }, Helper.GetURIForString(NtfsExports), "", true, start, end);
+            Assert.Same(start, items.Single().Options.Single(o => o.Name == "PartialTransfer.TemporalPointStart").Value);
+            Assert.Same(end, items.Single().Options.Single(o => o.Name == "PartialTransfer.TemporalPointEnd").Value);
+
+            // News clips have no range options, so a partial copy of one is refused.
+            Func<string> message = PluginHost.AnswerMessageBox(DialogResult.OK);
+            Assert.Null(host.Call("GetTransferItems", new[] { Helper.GetURIForString("LOCALDOMAIN/News-Edit/stories/flood_report,newsvideo/masterclip") }, Helper.GetURIForString(NtfsExports), "", true, start, end));
+            Assert.Equal("Partial copy is not supported by the device News-Edit.", message());
         }
     }
 
