@@ -124,7 +124,7 @@ public class HostCallTests
     }
 
     [Fact]
-    public void TheSavedOptionsDialogRemovesASavedSetForGood()
+    public void TheSavedOptionsDialogEditsAndRemovesASavedSetForGood()
     {
         string settings = PluginHost.NewSettingsFolder();
         using (PluginHost host = new PluginHost(false))
@@ -144,10 +144,25 @@ public class HostCallTests
                 ListView list = dialog.Controls.OfType<ListView>().Single();
                 listed = list.Items.Cast<ListViewItem>().Select(r => r.Text + " " + r.SubItems[1].Text).ToArray();
                 list.Items[0].Selected = true;
-                PluginHost.Invoke(dialog, "buttonRemove_Click", null, EventArgs.Empty);
+                PluginHost.OnNextWindow<TransferSettings>(edit =>
+                {
+                    edit.Controls.Find("Priority:ComboBox", true).OfType<ComboBox>().Single().SelectedItem = PriorityEnum.Low;
+                    PluginHost.Invoke(edit, "buttonOK_Click", null, EventArgs.Empty);
+                });
+                PluginHost.Invoke(dialog, "buttonEdit_Click", null, EventArgs.Empty);
             });
             host.Plugin.ShowSavedTransferOptionsDialog();
             Assert.Equal(new[] { "video/k2movie container/ntfs" }, listed);
+            TransferPluginSavedTransferOptions edited = host.Plugin.m_lstSavedTransferOptions.Single();
+            Assert.Equal(PriorityEnum.Low, edited.SelectedOptionChoices[edited.SelectedOptions.IndexOf("Priority")]);
+
+            PluginHost.OnNextWindow<SavedTransferOptions>(dialog =>
+            {
+                ListView list = dialog.Controls.OfType<ListView>().Single();
+                list.Items[0].Selected = true;
+                PluginHost.Invoke(dialog, "buttonRemove_Click", null, EventArgs.Empty);
+            });
+            host.Plugin.ShowSavedTransferOptionsDialog();
         }
         using (PluginHost host = new PluginHost(false))
         {
