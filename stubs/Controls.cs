@@ -113,6 +113,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List
             m_sortColumn = column;
             m_sortOrder = order;
             ListViewItemSorter = new RowComparer(column, order);
+            Sort();
         }
 
         class RowComparer : IComparer
@@ -146,20 +147,27 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List
             return Font.Height + 8;
         }
 
-        /// <summary>Fills the menu with one checked entry per removable standard column; choosing one adds or removes it.</summary>
+        /// <summary>
+        /// Adds to the menu a Columns entry (replacing an earlier one) with a checked item per
+        /// removable standard column; choosing an item adds or removes that column.
+        /// </summary>
         public void AppendColumnChooserSubMenu(ContextMenuStrip menu)
         {
-            menu.Items.Clear();
+            menu.Items.RemoveByKey(ColumnChooserMenuName);
             if (ColumnChooser == null)
                 return;
+            ToolStripMenuItem columns = new ToolStripMenuItem("Columns") { Name = ColumnChooserMenuName };
             foreach (ColumnInfo info in ColumnChooser.Columns.Where(c => c.Removable))
             {
                 string key = info.Key;
                 ToolStripMenuItem item = new ToolStripMenuItem(info.Text) { Name = key, Checked = Columns.ContainsKey(key) };
                 item.Click += (s, e) => ColumnChooser.ChooseColumn(key);
-                menu.Items.Add(item);
+                columns.DropDownItems.Add(item);
             }
+            menu.Items.Add(columns);
         }
+
+        public const string ColumnChooserMenuName = "ColumnChooser";
     }
 }
 

@@ -12,18 +12,23 @@ public class LayoutTests
     }
 
     [Fact]
-    public void TheColumnChooserRemovesAndAddsAColumnWithItsCells()
+    public void TheColumnChooserMenuRemovesAndAddsAColumnWithItsCells()
     {
         using (PluginHost host = new PluginHost())
         {
             ListView jobs = host.Plugin.jobsListView;
             ListViewItem row = jobs.Items.Cast<ListViewItem>().Single(r => r.Text == "weekend");
-            PluginControllerHelper.AddRemoveColumnsFromListViews(host.Plugin.jobsListView, "State", true);
+            ContextMenuStrip menu = host.Plugin.contextMenu;
+            host.Plugin.jobsListView.AppendColumnChooserSubMenu(menu);
+            ToolStripMenuItem state = (ToolStripMenuItem)((ToolStripMenuItem)menu.Items["ColumnChooser"]).DropDownItems["State"];
+            Assert.True(state.Checked);
+            state.PerformClick();
             Assert.DoesNotContain("State", Columns(jobs));
             Assert.Equal(jobs.Columns.Count, row.SubItems.Count);
             Assert.Equal("25%", row.SubItems[jobs.Columns.IndexOfKey("Details")].Text);
 
-            PluginControllerHelper.AddRemoveColumnsFromListViews(host.Plugin.jobsListView, "State", false);
+            host.Plugin.jobsListView.AppendColumnChooserSubMenu(menu);
+            ((ToolStripMenuItem)menu.Items["ColumnChooser"]).DropDownItems["State"].PerformClick();
             Assert.Equal("Paused", row.SubItems[jobs.Columns.IndexOfKey("State")].Text);
         }
     }
