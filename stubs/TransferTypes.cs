@@ -6,7 +6,7 @@ namespace Minerex.MediaFrame.Transfer
 {
     public enum TransferState { Unknown, Submitting, Queued, Pending, Transferring, Paused, Cancelled, Complete, CompleteWithException, PartiallySucceeded, Failed, PendingRollback, PendingRollforward }
 
-    public enum PriorityEnum { Low, Normal, High }
+    public enum PriorityEnum { Low, BelowNormal, Normal, AboveNormal, High, TimeCritical }
 
     [Flags]
     public enum TRANSFER_FLAG { TRANSFER_FLAG_None = 0, TRANSFER_FLAG_MOVE = 1, TRANSFER_FLAG_OVERWRITE = 2 }
