@@ -45,4 +45,24 @@ public class LogsTabTests
             Assert.Equal("Copying MSeries movie promos/holiday from MSeries-Play", source);
         }
     }
+
+    [Fact]
+    public void TheHistoryIsFetchedInChunksOfTheSizeTheHostSets()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            host.Plugin.SetTransferHistoryChunkSize(2);
+            try
+            {
+                host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+                Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 6));
+                PluginHost.Settle();
+                Assert.Equal(6, host.Plugin.logsListView.Items.Count);
+            }
+            finally
+            {
+                host.Plugin.SetTransferHistoryChunkSize(250);
+            }
+        }
+    }
 }
