@@ -155,12 +155,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIShared
 {
     public class RegisteredTypeDescriptor
     {
-        public RegisteredType Type { get; private set; }
         public string Description { get; private set; }
 
-        public RegisteredTypeDescriptor(RegisteredType type, string description)
+        public RegisteredTypeDescriptor(string description)
         {
-            Type = type;
             Description = description;
         }
     }
@@ -193,7 +191,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.CoreServices
 
         public RegisteredTypeDescriptor GetRegisteredTypeDescriptorByType(RegisteredType type)
         {
-            return type == null ? null : new RegisteredTypeDescriptor(type, type.Format + " " + type.Category);
+            return type == null ? null : new RegisteredTypeDescriptor(type.Format + " " + type.Category);
         }
     }
 

@@ -114,17 +114,6 @@ namespace Minerex.MediaFrame
     /// <summary>A URI with a range in time.</summary>
     public class TemporalURI : URI
     {
-        public TemporalPoint Start { get; set; }
-        public TemporalPoint End { get; set; }
-
-        public TemporalURI() { }
-
-        public TemporalURI(URI uri, TemporalPoint start, TemporalPoint end)
-            : base(uri.Domain, uri.Device, uri.Location, uri.AssetID, uri.RegisteredType)
-        {
-            Start = start;
-            End = end;
-        }
     }
 
     /// <summary>A point in a clip, in frames.</summary>

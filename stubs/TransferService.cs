@@ -40,7 +40,6 @@ namespace Minerex.MediaFrame.Transfer
                 m_devices.Add(new Identity(name, new URI(Domain, name, "*", "*", RegisteredType.Parse(dev.GetAttribute("type")))));
                 m_servers[name] = dev.SelectNodes("Server").Cast<XmlElement>().Select(s => new TransferServer
                 {
-                    Name = s.GetAttribute("name"),
                     Address = s.GetAttribute("address"),
                     NetworkType = (NETWORK_TYPE)Enum.Parse(typeof(NETWORK_TYPE), s.GetAttribute("network")),
                     Protocol = (TRANSFER_PROTOCOL)Enum.Parse(typeof(TRANSFER_PROTOCOL), s.GetAttribute("protocol"))

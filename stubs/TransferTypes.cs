@@ -15,7 +15,7 @@ namespace Minerex.MediaFrame.Transfer
 
     public enum NETWORK_TYPE { PRIMARY, SECONDARY }
 
-    public enum ServiceState { OKAY, STOPPED }
+    public enum ServiceState { OKAY }
 
     /// <summary>The handle of one submitted transfer and the device queue it runs on.</summary>
     public class TransferToken
@@ -40,11 +40,6 @@ namespace Minerex.MediaFrame.Transfer
         public override int GetHashCode()
         {
             return Token.GetHashCode();
-        }
-
-        public override string ToString()
-        {
-            return Token + "@" + MDIName;
         }
     }
 
@@ -124,11 +119,6 @@ namespace Minerex.MediaFrame.Transfer
         {
             Value = value;
         }
-
-        public override string ToString()
-        {
-            return Convert.ToString(Value);
-        }
     }
 
     /// <summary>Where a transfer currently stands.</summary>
@@ -146,7 +136,6 @@ namespace Minerex.MediaFrame.Transfer
     /// <summary>One machine that serves a device's transfers.</summary>
     public class TransferServer
     {
-        public string Name { get; set; }
         public string Address { get; set; }
         public NETWORK_TYPE NetworkType { get; set; }
         public TRANSFER_PROTOCOL Protocol { get; set; }
