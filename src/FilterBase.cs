@@ -273,6 +273,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 							{
 								blnIsValidSubmittedBy = false;
 							}
+							else
+							{
+								blnIsValidSubmittedBy = true;
+								break;
+							}
 						}
 					}
 				}

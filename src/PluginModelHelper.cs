@@ -646,7 +646,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// This method updates the jobs tab as the transfers start 
         /// </summary>
         /// <param name="transferStatus">TransferStatus object</param>
-        internal static void UpdateJobs(List<KeyValuePair<TransferStatus, bool>> transferStatus)
+        internal static void UpdateJobs(TransferStatus[] transferStatus)
         {
             try
             {
@@ -659,14 +659,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     GlobalPluginHelper.GetUIPlugInInstance(ref pluginObj);
                 }
 
-                if ((transferStatus != null) && (transferStatus.Count != 0))
+                if ((transferStatus != null) && (transferStatus.Length != 0))
                 {
 
-                    foreach (KeyValuePair<TransferStatus, bool> pair in transferStatus)
+                    foreach (TransferStatus transObj in transferStatus)
                     {
-                        TransferStatus transObj = pair.Key;
-                        bool bIsValid = pair.Value;
-
                         if (transObj != null)
                         {
                             lock (pluginObj.jobsListView)
@@ -678,7 +675,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 string srcLocationUri = string.Empty;
                                 string destLocationUri = string.Empty;
 
-                                JobsController.Initialize().GetFilterObject();
+                                // The match is worked out here, on the list view's thread, against
+                                // the filter in use now, so a filter applied since the reply came
+                                // decides which rows stay.
+                                FilterBase filter = JobsController.Initialize().GetFilterObject();
+                                bool bIsValid = filter.IsValidStatus(filter, transObj, pluginObj, true);
                 
                                 string transferTokenString = transObj.Token.Token.ToString();
 
@@ -1108,23 +1109,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             if ((transferStatus != null) && (transferStatus.Length != 0))
             {
-
-                List<KeyValuePair<TransferStatus, bool>> pairs = new List<KeyValuePair<TransferStatus,bool>>();
-                FilterBase filter = JobsController.Initialize().GetFilterObject();
-                foreach (TransferStatus status in transferStatus)
-                {
-                    // The filter runs here on the calling thread, once per status. The resulting
-                    // flag travels with the status: in UpdateJobs, true adds or updates the row
-                    // and false removes an existing row.
-                    pairs.Add(new KeyValuePair<TransferStatus,bool>(status,filter.IsValidStatus(filter, status, pluginObj, true)));
-                }
-
                 TransferManagerPlugin.UpdateJobsDelegate tod = new TransferManagerPlugin.UpdateJobsDelegate(UpdateJobs);
                 // BeginInvoke runs UpdateJobs on the thread that owns jobsListView, and the
                 // EndInvoke right after it blocks the caller until UpdateJobs finishes, so the
                 // call is effectively synchronous. An exception escaping UpdateJobs would be
                 // rethrown at EndInvoke, which is why UpdateJobs catches and logs its own.
-                IAsyncResult ar = pluginObj.jobsListView.BeginInvoke(tod, new object[] { pairs });
+                IAsyncResult ar = pluginObj.jobsListView.BeginInvoke(tod, new object[] { transferStatus });
                 pluginObj.jobsListView.EndInvoke(ar);
             }
         }

@@ -341,7 +341,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 Helper.AddQueues(m_mdiIDs, out m_lstRemoteJobsMDIs, out m_lstOnlineJobsMDIs, out m_lstOfflineJobsMDIs);
                 if (strParam == Gui.All)
                 {
-                    this.toolStripJobsFilterComboBox.SelectedItem = Gui.All;
+                    // Not while a saved filter is applied, which disables the filter combo.
+                    if (this.toolStripJobsFilterComboBox.Enabled)
+                        this.toolStripJobsFilterComboBox.SelectedItem = Gui.All;
 					JobsCheckQueues(Gui.All, true, true);
                 }
                 else if (strParam == Gui.Queues_Online
@@ -693,6 +695,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // The saved filter is always owned by the current user, even when it is
                     // shared.
                     objPluginFilter.UserName = Helper.currentUser;
+                    objPluginFilter.Global = objJobsFilter.Global;
                     lstPluginJobsSavedFilters.Add(objPluginFilter);
                     m_pluginJobsSavedFilters = new TransferPluginJobsSavedFilters[lstPluginJobsSavedFilters.Count];
                     int iCount = 0;

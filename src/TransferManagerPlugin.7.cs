@@ -129,7 +129,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                             // Applies whichever filter is now selected, so the list view matches
                             // the combo box after the delete.
-                            AssignSelectedFilterToUI( true, this.toolStripLogsFilterComboBox.SelectedItem.ToString( ) );
+                            AssignSelectedFilterToUI( false, this.toolStripLogsFilterComboBox.SelectedItem.ToString( ) );
 
 							break;
 						}
@@ -367,6 +367,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     percl.FilterObject = objFilter;
                     percl.Name = objFilter.FilterName;
                     percl.UserName = Helper.currentUser;
+                    percl.Global = objFilter.Global;
 
                     // The new filter is added to the list, the array mirror is rebuilt, and the
                     // result is persisted before the combo box is updated.

@@ -48,7 +48,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         #region tab selected events
 
         //Invokes the Jobs tab.
-        internal delegate void UpdateJobsDelegate(List<KeyValuePair<Minerex.MediaFrame.Transfer.TransferStatus, bool>> items);
+        internal delegate void UpdateJobsDelegate(Minerex.MediaFrame.Transfer.TransferStatus[] items);
 
         //Invokes the state checkbox items in the Jobs tab.
         internal delegate void UpdateStatesDelegate(Minerex.MediaFrame.Transfer.TransferStatus[] status);

@@ -198,10 +198,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             if (filters.Filter.TransferStates.Contains(chcklistboxState_Jobs.Items[i].ToString()))
                             {
+                                chcklistboxState_Jobs.SetItemChecked(i, true);
                                 if (lstValueCheckStates.Length == 0)
                                     lstValueCheckStates = chcklistboxState_Jobs.Items[i].ToString();
                                 else
                                     lstValueCheckStates = lstValueCheckStates + "|" + chcklistboxState_Jobs.Items[i].ToString();
+                            }
+                            else
+                            {
+                                chcklistboxState_Jobs.SetItemChecked(i, false);
                             }
                         }
                         this.toolStripSplitJobsStates.Text = lstValueCheckStates;
@@ -503,10 +508,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         }
                         else
                         {
-                            // Any other value copies the first two saved SubmittedTime entries as
-                            // strings, so the saved list must hold at least two entries.
-                            objLogsController.m_objFilter.SubmittedTime.Add(filters.Filter.SubmittedTime[0].ToString());
-                            objLogsController.m_objFilter.SubmittedTime.Add(filters.Filter.SubmittedTime[1].ToString());
+                            // No date was chosen: the choice is cleared, so the step below sets no
+                            // date limit, as at start.
+                            this.toolStripSplitLogsSubmit.Text = stringTransferState;
                         }
                         AddValuesToLogsFilterObject(GUIStrings.When_Submitted);
                     }

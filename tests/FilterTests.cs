@@ -6,10 +6,30 @@ using Xunit;
 
 public class FilterTests
 {
-    static void SaveAs(PluginHost host, string handler, ToolStripItem save, string name)
+    static void SaveAs(PluginHost host, string handler, ToolStripItem save, string name, bool visibleToAll = false)
     {
-        PluginHost.OnNextWindow<SaveDialog>(dialog => PluginHost.Field<TextBox>(dialog, "textBoxName").Text = name);
+        PluginHost.OnNextWindow<SaveDialog>(dialog =>
+        {
+            PluginHost.Field<TextBox>(dialog, "textBoxName").Text = name;
+            PluginHost.Field<CheckBox>(dialog, "checkBoxVisibleToAll").Checked = visibleToAll;
+        });
         host.Click(handler, save);
+    }
+
+    /// <summary>Picks Choose... in a filter's drop-down and ticks exactly the given entries in the selector it opens.</summary>
+    static void Choose(ToolStripComboBox filter, CheckedListBox list, params string[] ticked)
+    {
+        PluginHost.OnNextWindow<ItemSelector>(dialog =>
+        {
+            for (int i = 0; i < list.Items.Count; i++)
+                list.SetItemChecked(i, ticked.Contains((string)list.Items[i]));
+        });
+        filter.SelectedItem = "Choose...";
+    }
+
+    static bool Rows(PluginHost host, params string[] assets)
+    {
+        return host.Plugin.jobsListView.Items.Cast<ListViewItem>().Select(r => r.Text).OrderBy(t => t).SequenceEqual(assets);
     }
 
     [Fact]
@@ -153,6 +173,132 @@ public class FilterTests
             host.Plugin.toolStripSplitJobsStates.SelectedItem = "Choose...";
             Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 1));
             Assert.Equal("weekend", host.Plugin.jobsListView.Items[0].Text);
+        }
+    }
+
+    [Fact]
+    public void ChoosingTwoSubmittersShowsTheJobsOfEither()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            Choose(host.Plugin.toolStripSplitJobsSubmittedBy, host.Plugin.chcklistboxUsers_Jobs, "alice", "bob");
+            Assert.True(PluginHost.Pump(() => Rows(host, "election", "sports_wrap", "weather", "weekend")));
+        }
+    }
+
+    [Fact]
+    public void ASavedFilterOfChosenStatesBringsThoseStatesBack()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            Choose(host.Plugin.toolStripSplitJobsStates, host.Plugin.chcklistboxState_Jobs, "Pending", "Cancelled");
+            Assert.True(PluginHost.Pump(() => Rows(host, "election", "flood_report")));
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "picked");
+            host.Plugin.toolStripJobsFilterComboBox.SelectedItem = "Custom";
+            host.Plugin.toolStripSplitJobsStates.SelectedItem = "Failed";
+            Assert.True(PluginHost.Pump(() => Rows(host, "sports_wrap")));
+
+            host.Plugin.toolStripJobsFilterComboBox.SelectedItem = "picked";
+            Assert.True(PluginHost.Pump(() => Rows(host, "election", "flood_report")));
+        }
+    }
+
+    [Fact]
+    public void ASavedFilterOverAllQueuesStaysSelectedAndCanBeDeleted()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "every queue");
+            host.Plugin.toolStripJobsFilterComboBox.SelectedItem = "Online Servers";
+            host.Plugin.toolStripJobsFilterComboBox.SelectedItem = "every queue";
+            Assert.Equal("every queue", host.Plugin.toolStripJobsFilterComboBox.SelectedItem);
+            Assert.True(host.Plugin.toolStripBtnDelete.Enabled);
+        }
+    }
+
+    [Fact]
+    public void ASavedFilterAppliedAfterAnotherShowsOnlyItsOwnRows()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            Choose(host.Plugin.toolStripSplitJobsQueues, host.Plugin.chcklistboxQueues_Jobs, "MSeries-Play", "Remote-Site");
+            Assert.True(PluginHost.Pump(() => Rows(host, "sports_wrap", "weather")));
+            Choose(host.Plugin.toolStripSplitJobsSubmittedBy, host.Plugin.chcklistboxUsers_Jobs, "alice");
+            Assert.True(PluginHost.Pump(() => Rows(host, "weather")));
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "alice here");
+            host.Click("toolStrip2_ItemClicked", host.Plugin.toolStripBtnReset);
+            Assert.True(PluginHost.Pump(() => host.Plugin.jobsListView.Items.Count == 6));
+
+            host.Plugin.toolStripJobsFilterComboBox.SelectedItem = "alice here";
+            PluginHost.Settle();
+            Assert.True(Rows(host, "weather"));
+        }
+    }
+
+    [Fact]
+    public void DeletingALogsFilterAppliesTheNextLogsFilterAndLeavesTheJobsTabAlone()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            host.Plugin.toolStripSplitJobsStates.SelectedItem = "Completed";
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "k2done");
+            host.Click("toolStrip2_ItemClicked", host.Plugin.toolStripBtnReset);
+            host.Plugin.toolStripSplitLogsStates.SelectedItem = "Failed";
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "failures");
+            host.Plugin.toolStripSplitLogsStates.SelectedItem = "Completed";
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "k2done");
+            host.Plugin.toolStripLogsFilterComboBox.SelectedItem = "failures";
+            Assert.Equal("Failed", host.Plugin.toolStripSplitLogsStates.Text);
+
+            PluginHost.AnswerMessageBox(DialogResult.Yes);
+            host.Click("toolStrip4_ItemClicked", host.Plugin.toolStripButtonLogsDelete);
+            Assert.Equal("k2done", host.Plugin.toolStripLogsFilterComboBox.SelectedItem);
+            Assert.Equal("Completed", host.Plugin.toolStripSplitLogsStates.Text);
+            PluginHost.Settle();
+            Assert.Equal("All", host.Plugin.toolStripSplitJobsStates.Text);
+            Assert.Equal(6, host.Plugin.jobsListView.Items.Count);
+        }
+    }
+
+    [Fact]
+    public void ALogsFilterSavedWithoutADateAppliesWithNoDateLimit()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "any date");
+            host.Plugin.toolStripLogsFilterComboBox.SelectedItem = "Custom";
+            host.Plugin.toolStripSplitLogsSubmit.SelectedItem = "Last Week";
+            host.Plugin.toolStripLogsFilterComboBox.SelectedItem = "any date";
+            Assert.Equal("", host.Plugin.toolStripSplitLogsSubmit.Text);
+            host.Call("toolStripBtnLogsFind_Click", null, EventArgs.Empty);
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 6));
+        }
+    }
+
+    [Fact]
+    public void FiltersSavedForAllUsersAreListedForAnotherUser()
+    {
+        PluginHost.NewSettingsFolder();
+        using (PluginHost host = new PluginHost(false))
+        {
+            // Only an administrator is offered "visible to all", and the licence stand-in refuses
+            // that role: this begins behind that check.
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "shared jobs", true);
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "shared logs", true);
+        }
+        string me = Helper.currentUser;
+        Helper.currentUser = "carol";
+        try
+        {
+            using (PluginHost host = new PluginHost(false))
+            {
+                Assert.Contains("shared jobs", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
+                Assert.Contains("shared logs", host.Plugin.toolStripLogsFilterComboBox.Items.Cast<string>());
+            }
+        }
+        finally
+        {
+            Helper.currentUser = me;
         }
     }
 }
