@@ -242,7 +242,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // flag false. A selected tab is required, since a null SelectedTab throws
             // NullReferenceException.
             string strSelectedTabIndex;
-            strSelectedTabIndex = PluginModelHelper.pluginObj.tabControl.SelectedTab.Name;
+            strSelectedTabIndex = PluginModelHelper.pluginObj.tabControl.SelectedTab.Text;
             if (strSelectedTabIndex == Properties.Resources.Jobs_Tab)
             {
                 // Only these five Jobs flags are copied. Change priority, delete filter and

@@ -238,6 +238,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				{
 					(contextMenu.Items).AddRange(new System.Windows.Forms.ToolStripItem[] {
 																							  this.cancelMenuItem,
+																							  this.pauseMenuItem,
+																							  this.resumeMenuItem,
 																							  this.resubmitMenuItem,
 																							  this.propertiesMenuItem});
 			

@@ -602,10 +602,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                 percentRemaining = CalculatePercentRemaining();
 
-                // Paused, finished and failed transfers show zero remaining time. All other states
-                // are extrapolated from progress.
+                // Paused, finished, cancelled and failed transfers show zero remaining time. All
+                // other states are extrapolated from progress.
                 if (tStatus.State == TransferState.Paused ||
                     tStatus.State == TransferState.Complete ||
+                    tStatus.State == TransferState.Cancelled ||
                     tStatus.State == TransferState.Failed)
                 {
                     estimatedRemTime = TimeSpan.Zero;

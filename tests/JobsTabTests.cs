@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Minerex.MediaFrame.Transfer;
@@ -17,6 +18,16 @@ public class JobsTabTests
         return host.Plugin.jobsListView.Items.Cast<ListViewItem>().Any(r => r.Text == asset && State(r) == state);
     }
 
+    /// <summary>Right-clicks the jobs list below its header and returns the enabled items of the menu it builds.</summary>
+    static string[] RowMenu(PluginHost host)
+    {
+        ListView list = host.Plugin.jobsListView;
+        Point below = new Point(20, list.Height - 20);
+        Cursor.Position = list.PointToScreen(below);
+        host.Call("jobsListView_MouseUp", list, new MouseEventArgs(MouseButtons.Right, 1, below.X, below.Y, 0));
+        return host.Plugin.contextMenu.Items.Cast<ToolStripItem>().Where(i => i.Enabled).Select(i => i.Text).ToArray();
+    }
+
     [Fact]
     public void CancelPauseAndResumeActOnTheServerAndTheRowsFollow()
     {
@@ -27,13 +38,19 @@ public class JobsTabTests
             Assert.True(PluginHost.Pump(() => RowState(host, "flood_report", "Cancelled")));
             Assert.Equal(TransferState.Cancelled, host.Job("flood_report").State);
 
+            // A running job of one's own offers Pause in its row menu, a paused one Resume.
             PluginHost.Select(host.Plugin.jobsListView, "news_open");
-            host.Call("pauseMenuItem_Click", null, EventArgs.Empty);
+            string[] menu = RowMenu(host);
+            Assert.Contains("Pause", menu);
+            Assert.DoesNotContain("Resume", menu);
+            host.Plugin.pauseMenuItem.PerformClick();
             Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Paused")));
             host.Server.Step();
             Assert.Equal(TransferState.Paused, host.Job("news_open").State);
 
-            host.Call("resumeMenuItem_Click", null, EventArgs.Empty);
+            PluginHost.Select(host.Plugin.jobsListView, "news_open");
+            Assert.Contains("Resume", RowMenu(host));
+            host.Plugin.resumeMenuItem.PerformClick();
             Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Pending")));
             host.Server.Step();
             Assert.True(PluginHost.Pump(() => RowState(host, "news_open", "Transferring")));

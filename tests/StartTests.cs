@@ -24,6 +24,9 @@ public class StartTests
             Assert.Equal("Diva-Archive/promos", Cell(paused, 2));
             Assert.Equal("Paused", Cell(paused, 3));
             Assert.Equal("alice", Cell(paused, 6));
+            // Finished jobs, a cancelled one too, show no remaining time.
+            int estimate = host.Plugin.jobsListView.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Est. Time Remaining").Index;
+            Assert.Equal("", Cell(jobs.Single(r => r.Text == "election"), estimate));
 
             ListViewItem k2 = host.Plugin.devicesListView.Items.Cast<ListViewItem>().Single(r => r.Text == "K2-Studio");
             Assert.Equal("1", Cell(k2, 1));
