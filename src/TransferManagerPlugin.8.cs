@@ -515,9 +515,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                        
                     }
                 }
-                else
                 {
-                    //modified records are to be persisted by removing the original and adding the new one
+                    //modified records, beside any removals, are to be persisted by removing the original and adding the new one
                     lock (SavedTransferOptions.m_modifiedOptionTableMap)
                     {
                         if (SavedTransferOptions.m_modifiedOptionTableMap.Count != 0)

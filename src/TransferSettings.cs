@@ -465,7 +465,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     int lenOfText = conTB.Text.Length;
                                     float widthOfTextbox = fontSize * lenOfText;
 
-                                    conTB.Size = new System.Drawing.Size(System.Convert.ToInt32(widthOfTextbox),
+                                    // Never narrower than a new text box, so an empty value can be typed.
+                                    conTB.Size = new System.Drawing.Size(System.Math.Max(conTB.Width, System.Convert.ToInt32(widthOfTextbox)),
                                         conTB.Height);
                                     conLB.Height = conTB.Height;
 

@@ -31,6 +31,26 @@ public class HostCallTests
     }
 
     [Fact]
+    public void ThePublicPropertiesTellWhatTheSelectedTabAllowsForItsSelectedRows()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            PluginHost.Select(host.Plugin.jobsListView, "news_open");
+            TransferPluginPublicProperties jobs = new TransferPluginPublicProperties();
+            Assert.True(jobs.CanCancelTransfer);
+            Assert.True(jobs.CanPauseTransfer);
+            Assert.False(jobs.CanResumeTransfer);
+
+            PluginHost.Pump(() => host.Plugin.devicesListView.Items.Count == 7);
+            host.Plugin.tabControl.SelectedTab = host.Plugin.devicesTabPage;
+            PluginHost.Select(host.Plugin.devicesListView, "K2-Studio");
+            TransferPluginPublicProperties devices = new TransferPluginPublicProperties();
+            Assert.True(devices.CanViewTransfers);
+            Assert.False(devices.CanCancelTransfer);
+        }
+    }
+
+    [Fact]
     public void CopyAndMoveStopAtTheLicenceCheckNamingTheRoleTheDevicesNeed()
     {
         using (PluginHost host = new PluginHost())
@@ -75,6 +95,10 @@ public class HostCallTests
             {
                 ComboBox priority = dialog.Controls.Find("Priority:ComboBox", true).OfType<ComboBox>().Single();
                 priority.SelectedItem = PriorityEnum.High;
+                // A text option with no value yet still has room to type one.
+                TextBox comment = dialog.Controls.Find("Comment:TextBox", true).OfType<TextBox>().Single();
+                Assert.True(comment.Width >= TextRenderer.MeasureText("rush job", comment.Font).Width);
+                comment.Text = "rush job";
                 dialog.Controls.Find("checkBoxSaveSettings", true).OfType<CheckBox>().Single().Checked = true;
                 PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
             });
@@ -86,6 +110,7 @@ public class HostCallTests
             Assert.Equal("news_open_2", item.Goal.DestinationURI.AssetID);
             Assert.Equal("general/ntfs.file", item.Goal.DestinationURI.RegisteredType.ToString());
             Assert.Equal(PriorityEnum.High, item.Options.Single(o => o.Name == "Priority").Value);
+            Assert.Equal("rush job", item.Options.Single(o => o.Name == "Comment").Value);
 
             TransferToken[] tokens;
             PluginControllerHelper.DoTransfer(items, Helper.currentUser, out tokens);
@@ -124,17 +149,20 @@ public class HostCallTests
     }
 
     [Fact]
-    public void TheSavedOptionsDialogEditsAndRemovesASavedSetForGood()
+    public void TheSavedOptionsDialogKeepsAnEditAndARemovalMadeTogether()
     {
-        string settings = PluginHost.NewSettingsFolder();
+        PluginHost.NewSettingsFolder();
         using (PluginHost host = new PluginHost(false))
         {
-            PluginHost.OnNextWindow<TransferSettings>(dialog =>
+            foreach (string source in new[] { "LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie", "LOCALDOMAIN/News-Edit/stories/flood_report,newsvideo/masterclip" })
             {
-                dialog.Controls.Find("checkBoxSaveSettings", true).OfType<CheckBox>().Single().Checked = true;
-                PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
-            });
-            ItemsBehindTheLicenceCheck(host, "LOCALDOMAIN/K2-Studio/clips/weather,video/k2movie");
+                PluginHost.OnNextWindow<TransferSettings>(dialog =>
+                {
+                    dialog.Controls.Find("checkBoxSaveSettings", true).OfType<CheckBox>().Single().Checked = true;
+                    PluginHost.Invoke(dialog, "buttonOK_Click", null, EventArgs.Empty);
+                });
+                ItemsBehindTheLicenceCheck(host, source);
+            }
         }
         using (PluginHost host = new PluginHost(false))
         {
@@ -143,30 +171,24 @@ public class HostCallTests
             {
                 ListView list = dialog.Controls.OfType<ListView>().Single();
                 listed = list.Items.Cast<ListViewItem>().Select(r => r.Text + " " + r.SubItems[1].Text).ToArray();
-                list.Items[0].Selected = true;
+                PluginHost.Select(list, "video/k2movie");
                 PluginHost.OnNextWindow<TransferSettings>(edit =>
                 {
                     edit.Controls.Find("Priority:ComboBox", true).OfType<ComboBox>().Single().SelectedItem = PriorityEnum.Low;
                     PluginHost.Invoke(edit, "buttonOK_Click", null, EventArgs.Empty);
                 });
                 PluginHost.Invoke(dialog, "buttonEdit_Click", null, EventArgs.Empty);
-            });
-            host.Plugin.ShowSavedTransferOptionsDialog();
-            Assert.Equal(new[] { "video/k2movie container/ntfs" }, listed);
-            TransferPluginSavedTransferOptions edited = host.Plugin.m_lstSavedTransferOptions.Single();
-            Assert.Equal(PriorityEnum.Low, edited.SelectedOptionChoices[edited.SelectedOptions.IndexOf("Priority")]);
-
-            PluginHost.OnNextWindow<SavedTransferOptions>(dialog =>
-            {
-                ListView list = dialog.Controls.OfType<ListView>().Single();
-                list.Items[0].Selected = true;
+                PluginHost.Select(list, "newsvideo/masterclip");
                 PluginHost.Invoke(dialog, "buttonRemove_Click", null, EventArgs.Empty);
             });
             host.Plugin.ShowSavedTransferOptionsDialog();
+            Assert.Equal(new[] { "video/k2movie container/ntfs", "newsvideo/masterclip container/ntfs" }, listed);
         }
         using (PluginHost host = new PluginHost(false))
         {
-            Assert.Empty(host.Plugin.m_lstSavedTransferOptions);
+            TransferPluginSavedTransferOptions kept = host.Plugin.m_lstSavedTransferOptions.Single();
+            Assert.Equal("video/k2movie", kept.SourceRegType.ToString());
+            Assert.Equal(PriorityEnum.Low, kept.SelectedOptionChoices[kept.SelectedOptions.IndexOf("Priority")]);
         }
     }
 }
