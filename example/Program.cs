@@ -14,7 +14,7 @@ static class Program
     static void Main(string[] args)
     {
         Application.EnableVisualStyles();
-        Form window = new Form { Text = "Transfer Manager", Width = 1000, Height = 560 };
+        Form window = new Form { Text = "Transfer Manager", Width = 1080, Height = 560 };
         TransferManagerPlugin plugin = new TransferManagerPlugin { Dock = DockStyle.Fill };
         window.Controls.Add(plugin);
 

@@ -381,13 +381,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 {
                                     PriorityEnum priorityEnum = (PriorityEnum)
                                         ((EnumeratedChoice)trEnumOpChoices.Choices[i]).Value;
-                                    int itemIndex = cbo.Items.Add(priorityEnum);
-
-                                    if (priorityEnum == PriorityEnum.Normal)
-                                    {
-                                        cbo.SelectedIndex = itemIndex;
-                                    }
+                                    cbo.Items.Add(priorityEnum);
                                 }
+                                cbo.SelectedIndex = cbo.Items.IndexOf(PriorityEnum.Normal);
                                 break;
                             }
                             if (objSavedOptions != null)

@@ -91,9 +91,11 @@ public class HostCallTests
     {
         using (PluginHost host = new PluginHost())
         {
+            object shownPriority = null;
             PluginHost.OnNextWindow<TransferSettings>(dialog =>
             {
                 ComboBox priority = dialog.Controls.Find("Priority:ComboBox", true).OfType<ComboBox>().Single();
+                shownPriority = priority.SelectedItem;
                 priority.SelectedItem = PriorityEnum.High;
                 // A text option with no value yet still has room to type one.
                 TextBox comment = dialog.Controls.Find("Comment:TextBox", true).OfType<TextBox>().Single();
@@ -107,6 +109,7 @@ public class HostCallTests
             TransferItem[] items = ItemsBehindTheLicenceCheck(host, NewsOpen);
 
             TransferItem item = items.Single();
+            Assert.Equal(PriorityEnum.Normal, shownPriority);
             Assert.Equal("news_open_2", item.Goal.DestinationURI.AssetID);
             Assert.Equal("general/ntfs.file", item.Goal.DestinationURI.RegisteredType.ToString());
             Assert.Equal(PriorityEnum.High, item.Options.Single(o => o.Name == "Priority").Value);
