@@ -367,7 +367,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
-                    if (listItemTag.CurrentTransferState == TransferState.Submitting || listItemTag.CurrentTransferState == TransferState.Submitting ||
+                    if (listItemTag.CurrentTransferState == TransferState.Submitting ||
                         listItemTag.CurrentTransferState == TransferState.Pending || listItemTag.CurrentTransferState == TransferState.Transferring
                         )
                     {

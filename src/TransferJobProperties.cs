@@ -563,10 +563,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             lblSubmittedAt.Text = PluginModelHelper.DateTimeToFriendlyString(objStatusMonitor.SubmittingTime, true);
             m_transferToken = objStatusMonitor.CurrentTransferToken;
 
-            // Medium is the default selection. It stays selected when the options hold no
+            // Normal is the default selection. It stays selected when the options hold no
             // "Priority" entry.
             comboPriority.SelectedItem = PriorityEnum.Normal;
-            // A Medium job with no transfer options gets a disabled read-only box in place of the
+            // A Normal job with no transfer options gets a disabled read-only box in place of the
             // combo, and Apply is turned off.
             if (objStatusMonitor.Priority.Equals(PriorityEnum.Normal.ToString()) && (m_tempStatusMonitorObj.TransferOptions == null || m_tempStatusMonitorObj.TransferOptions.Length == 0))
             {
