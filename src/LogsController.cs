@@ -380,9 +380,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 int intTransferCount = InfoTransferToken.TransferCount;
                 lock (Helper.newTransferTokenMap)
                 {
-                    // Only a count of exactly 3 blocks. For example, a root transfer checked at
-                    // count 2 passes and becomes 3, so the next check refuses it.
-                    if (intTransferCount == 3)
+                    // A count of 3 or more blocks: a root transfer resubmitted three times is
+                    // refused.
+                    if (intTransferCount >= 3)
                     {
                         LogsPublicInfo.blnLogsCanResubmitTransfers = false;
                         return;
@@ -396,9 +396,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                     else
                     {
-                        // Checking a root transfer increments its count, and ResubmitTransfer
-                        // increments it again, so both calls use up attempts.
-                        InfoTransferToken.TransferCount += 1;
+                        // Checking a root transfer leaves its count as it is; only
+                        // ResubmitTransfer uses up an attempt.
+                        InfoTransferToken.TransferCount = intTransferCount;
                         LogsPublicInfo.blnLogsCanResubmitTransfers = true;
                     }
                 }

@@ -218,6 +218,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                     lock (pluginObj.devicesListView)
                     {
+                        pluginObj.devicesListView.BeginUpdate();
                         pluginObj.devicesListView.Items.Add(lvi);
                         pluginObj.devicesListView.EndUpdate();
                     }
@@ -810,9 +811,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
         /// <summary>
         /// Keeps Helper.newTransferTokenMap in step with a status, keyed by the token's Guid
-        /// string. A Complete token already present is removed (false). An absent token in any
-        /// state, Complete included, is added (true). A present token that isn't Complete is left
-        /// alone (false).
+        /// string. A Complete token already present is removed (false). An absent token that isn't
+        /// Complete is added (true). Anything else is left alone (false), so a status may be
+        /// passed in any number of times.
         /// </summary>
         private static bool UpdateTokenMap(TransferStatus objTransferStatus)
         {
@@ -825,7 +826,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     Helper.newTransferTokenMap.Remove(objTransferStatus.Token.Token.ToString());
                     return false;
                 }
-                else if (!Helper.newTransferTokenMap.Contains(objTransferStatus.Token.Token.ToString()))
+                else if (objTransferStatus.State != TransferState.Complete && !Helper.newTransferTokenMap.Contains(objTransferStatus.Token.Token.ToString()))
                 {
                     TransferTokenHandler transferTokenHandlerObject = new TransferTokenHandler(0, objTransferStatus.TransferItem, objTransferStatus.Token, null);
                     Helper.newTransferTokenMap.Add(objTransferStatus.Token.Token.ToString(), transferTokenHandlerObject);

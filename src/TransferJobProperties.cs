@@ -102,15 +102,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         }
         /// <summary>
         /// Marshals the refresh onto the dialog's UI thread. EndInvoke blocks the calling thread
-        /// until RefreshProperties has run there. Null or empty status arrays and a closed dialog
-        /// are ignored.
+        /// until RefreshProperties has run there. Null or empty status arrays and a dialog that is
+        /// closed or not yet shown are ignored. The dialog is read once, as closing clears the
+        /// field on the UI thread.
         /// </summary>
         internal static void InvokeRefreshProperties(TransferStatus[] transferStatus)
         {
-            if (m_jobProperties != null && transferStatus != null && transferStatus.Length > 0)
+            TransferJobProperties jobProperties = m_jobProperties;
+            if (jobProperties != null && jobProperties.IsHandleCreated && transferStatus != null && transferStatus.Length > 0)
             {
-                IAsyncResult asyncResult = m_jobProperties.BeginInvoke(new TransferManagerPlugin.UpdateStatesDelegate(RefreshProperties), new object[] { transferStatus });
-                m_jobProperties.EndInvoke(asyncResult);
+                IAsyncResult asyncResult = jobProperties.BeginInvoke(new TransferManagerPlugin.UpdateStatesDelegate(RefreshProperties), new object[] { transferStatus });
+                jobProperties.EndInvoke(asyncResult);
             }
         }
         /// <summary>
@@ -173,7 +175,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             if (m_jobProperties.lblStatus.Text != propertyValue)
             {
                 m_jobProperties.lblStatus.Text = propertyValue;
+                Image oldImage = m_jobProperties.picStatus.Image;
                 m_jobProperties.picStatus.Image = CreateImage(newTransferMonitor, status_overlay);
+                if (oldImage != null)
+                    oldImage.Dispose();
             }
             if (newTransferMonitor.ErrorTransferMessage == null || newTransferMonitor.ErrorTransferMessage.Equals(string.Empty))
             {
@@ -652,9 +657,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// </summary>
         private void btnApplyChanges_Click(object sender, System.EventArgs e)
         {
-            // Nothing is sent when the selection still equals the priority read in
-            // DisplayProperties.
-            if (!comboPriority.SelectedItem.ToString().Equals(m_oldPriority))
+            // Nothing is sent when no priority is chosen (typed text that names none) or the
+            // selection still equals the priority read in DisplayProperties.
+            if (comboPriority.SelectedItem != null && !comboPriority.SelectedItem.ToString().Equals(m_oldPriority))
             {
                 object newValue = comboPriority.SelectedItem;
                 // The option is keyed by a new URI built from the job's source fields.

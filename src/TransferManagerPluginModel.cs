@@ -380,8 +380,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
         #region CancelTransferAsync
         /// <summary>
-        /// Only exceptions raised by the Begin call reach this caller. Anything rethrown in
-        /// EndCancelTransfer surfaces on the thread that runs the callback.
+        /// Only exceptions raised by the Begin call reach this caller. A failure that
+        /// EndCancelTransfer receives is logged there, on the thread that runs the callback.
         /// </summary>
         internal void CancelTransferAsync(TransferToken[] transferTokens)
         {
@@ -423,7 +423,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 catch (Exception Ex)
                 {
                     TransferManagerService.GetInstance().LogEvent(PluginModelHelper.pluginObj, EventLog.EventType.Error, EventLog.EventSeverity.Severe, "Exception during EndCancelTransfer(..) : Message : " + Ex.Message + " : StackTrace : " + Ex.StackTrace.ToString());
-                    throw Ex;
                 }
             }
         }
@@ -488,7 +487,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 catch (Exception Ex)
                 {
                     TransferManagerService.GetInstance().LogEvent(PluginModelHelper.pluginObj, EventLog.EventType.Error, EventLog.EventSeverity.Severe, "Exception during EndPasueTransfer(..) : Message : " + Ex.Message + " : StackTrace : " + Ex.StackTrace.ToString());
-                    throw Ex;
                 }
             }
         }
@@ -553,7 +551,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 catch (Exception Ex)
                 {
                     TransferManagerService.GetInstance().LogEvent(PluginModelHelper.pluginObj, EventLog.EventType.Error, EventLog.EventSeverity.Severe, "Exception during EndPasueTransfer(..) : Message : " + Ex.Message);
-                    throw Ex;
                 }
             }
         }
@@ -586,7 +583,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 m_transferManagerServiceObj = TransferManagerService.GetInstance();
             }
-            if (m_transferManagerServiceObj != null)
+            if (m_transferManagerServiceObj.TransferService != null)
             {
                 try
                 {
@@ -614,7 +611,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             catch (Exception Ex)
             {
                 TransferManagerService.GetInstance().LogEvent(PluginModelHelper.pluginObj, EventLog.EventType.Error, EventLog.EventSeverity.Severe, "Exception during EndUpDateTransferOption(...) : Message : " + Ex.Message + " : StackTrace : " + Ex.StackTrace.ToString());
-                throw Ex;
             }
         }
 
@@ -622,9 +618,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
         #region TransferHistoryEnumNext - Sync
         /// <summary>
-        /// Synchronous history read. It opens an enumeration, reads at the same start index until
-        /// no more items remain, and ends the enumeration. statuses holds the result of the last
-        /// read only.
+        /// Synchronous history read. It opens an enumeration, reads chunk after chunk from the
+        /// start index until no more items remain, and ends the enumeration. The chunks are
+        /// returned together.
         /// </summary>
         internal TransferStatus[] TransferHistoryEnumNext(TransferStatusFilter filter, int iStartIndex, int nItemsToRetrieve, out bool bMoreRemaining)
         {
@@ -642,11 +638,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     URI localDomainUri = URI.CreateDomainUri(Helper.domainName);
                     Token historyToken = m_transferManagerServiceObj.TransferService.InitTransferHistoryEnum(filter, localDomainUri);
                     statuses = m_transferManagerServiceObj.TransferService.TransferHistoryEnumNext(historyToken, localDomainUri, iStartIndex, nItemsToRetrieve, out bMoreRemaining);
+                    List<TransferStatus> allStatuses = new List<TransferStatus>(statuses);
 
                     while (bMoreRemaining != false)
                     {
+                        iStartIndex += statuses.Length;
                         statuses = m_transferManagerServiceObj.TransferService.TransferHistoryEnumNext(historyToken, localDomainUri, iStartIndex, nItemsToRetrieve, out bMoreRemaining);
+                        allStatuses.AddRange(statuses);
                     }
+                    statuses = allStatuses.ToArray();
 
                     m_transferManagerServiceObj.TransferService.EndTransferHistoryEnum(historyToken, localDomainUri);
                 }
@@ -1188,6 +1188,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             m_transferStartIndex += transferStatus.Length;
                             m_transferManagerServiceObj.TransferService.BeginInitTransferHistoryEnum(m_transferFilter, m_localDomainUri, new AsyncCallback(EndInitTransferHistoryAsync), m_transferManagerServiceObj);
+                        }
+                        else
+                        {
+                            // The last chunk, empty or not, ends the unfiltered run.
+                            blnCatch = true;
                         }
                     }
                 }

@@ -30,6 +30,28 @@ public class DevicesTabTests
     }
 
     [Fact]
+    public void EachDeviceRowCountsItsPendingAndFailedJobs()
+    {
+        using (PluginHost host = new PluginHost())
+        {
+            ListView devices = host.Plugin.devicesListView;
+            Func<string, string, string> cell = (device, column) => devices.Items.Cast<ListViewItem>().Single(r => r.Text == device).SubItems[devices.Columns.IndexOfKey(column)].Text;
+            Assert.True(PluginHost.Pump(() => devices.Items.Count == 7 && cell("K2-Studio", "Failed Jobs") == "1"));
+            Assert.Equal("1", cell("K2-Studio", "Pending Jobs"));
+            Assert.Equal("1", cell("NTFS-Share", "Pending Jobs"));
+            Assert.Equal("1", cell("NTFS-Share", "Failed Jobs"));
+
+            // A complete job is not kept for resubmission, however often the rows are counted.
+            string[] complete = host.Server.GetTransferStatus().Where(j => j.State == Minerex.MediaFrame.Transfer.TransferState.Complete).Select(j => j.Token.Token.ToString()).ToArray();
+            for (int update = 0; update < 2; update++)
+            {
+                PluginModelHelper.UpdateDevices();
+                Assert.DoesNotContain(complete, Helper.newTransferTokenMap.ContainsKey);
+            }
+        }
+    }
+
+    [Fact]
     public void ViewTransfersOpensATabWithTheDevicesJobsOnlyOnce()
     {
         using (PluginHost host = new PluginHost())

@@ -76,10 +76,18 @@ public class JobsTabTests
         using (PluginHost host = new PluginHost())
         {
             TransferManagerPlugin.m_selectedTab = "Jobs";
+            // A status that arrives while a properties dialog is made but not yet shown is passed over.
+            using (new TransferJobProperties())
+                TransferJobProperties.InvokeRefreshProperties(host.Server.GetTransferStatus());
+
             PluginHost.Select(host.Plugin.jobsListView, "flood_report");
             PluginHost.OnNextWindow<TransferJobProperties>(dialog =>
             {
                 ComboBox priority = PluginHost.Field<ComboBox>(dialog, "comboPriority");
+                // Typed text that names no priority leaves no item chosen, and Apply then changes nothing.
+                priority.SelectedIndex = -1;
+                priority.Text = "Urgent";
+                PluginHost.Invoke(dialog, "btnApplyChanges_Click", null, EventArgs.Empty);
                 priority.SelectedItem = PriorityEnum.Low;
                 PluginHost.Invoke(dialog, "btnApplyChanges_Click", null, EventArgs.Empty);
             }, DialogResult.Cancel);

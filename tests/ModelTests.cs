@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Windows.Forms;
 using Minerex.MediaFrame;
 using Minerex.MediaFrame.Transfer;
+using Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.EventLog;
 using Minerex.MediaFrame.MAMUIPlugins.Transfer;
 using Xunit;
 
@@ -22,12 +24,25 @@ public class ModelTests
             Assert.Equal("NTFS-Share", cancelled.Token.MDIName);
             Assert.Equal(new[] { "promo" }, model.GetStatusByInitiator("carol").Select(s => s.TransferItem.Goal.SourceURI.AssetID));
 
+            // An option update that the server refuses is logged where its answer arrives.
+            model.UpDateTransferOptionAsync(new TransferToken(System.Guid.NewGuid(), "NTFS-Share"), new TransferOption(destination, "Priority", PriorityEnum.Low));
+            Assert.True(PluginHost.Pump(() => System.IO.File.ReadAllText(EventLoggingService.GetInstance().LogFile).Contains("Exception during EndUpDateTransferOption")));
+
             // The history lists the finished jobs that the filter lets through.
             TransferStatusFilter filter = new TransferStatusFilter { CompletionStates = new[] { TransferState.Complete, TransferState.Cancelled } };
             bool more;
             TransferStatus[] last = model.TransferHistoryEnumNext(filter, 0, 10, out more);
             Assert.False(more);
             Assert.Equal(new[] { "budget", "election", "holiday", "promo", "weather" }, last.Select(s => s.TransferItem.Goal.SourceURI.AssetID).OrderBy(a => a));
+            // In chunks smaller than the history, every chunk is read once.
+            last = model.TransferHistoryEnumNext(filter, 0, 2, out more);
+            Assert.Equal(new[] { "budget", "election", "holiday", "promo", "weather" }, last.Select(s => s.TransferItem.Goal.SourceURI.AssetID).OrderBy(a => a));
+
+            // A query with neither users nor queues lists the whole history, then drops the wait cursor.
+            host.Plugin.logsTabPage.Cursor = Cursors.WaitCursor;
+            model.TransferHistoryEnumNextAsync(new LogsFilterBase());
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsListView.Items.Count == 7));
+            Assert.True(PluginHost.Pump(() => host.Plugin.logsTabPage.Cursor == Cursors.Default));
         }
     }
 }
