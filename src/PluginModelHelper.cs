@@ -1251,10 +1251,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             }
             ColumnsList.Add(Resources.Queue, statusInfoObject.CurrentTransferToken.MDIName);
             ColumnsList.Add(Resources.Jobs_Listview_Header_Priority, statusInfoObject.Priority);
-            // This key exists only when destId is non-empty, yet GetSubItemValue reads a value for
-            // every column header, so a view with this column needs it.
-            if(!String.IsNullOrEmpty(destId))
-                ColumnsList.Add(Resources.Jobs_Listview_Header_DestinationAssetId, destId);
+            // GetSubItemValue reads a value for every column header, so the key is there for every
+            // row; with no destination asset id the cell is empty.
+            ColumnsList.Add(Resources.Jobs_Listview_Header_DestinationAssetId, destId ?? string.Empty);
 
             // Sub-items are appended in column order after the item text, so the Source column
             // must be first for the cells to line up.

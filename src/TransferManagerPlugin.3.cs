@@ -183,6 +183,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                            colHeader.Width = Convert.ToInt32(colWidth[colHeader.Name]);
                            val++;
                        }
+                       // Each row's own text is the device name and fills the first column, so
+                       // the Name column is moved first in Columns; DisplayIndex still places it.
+                       colHeader = this.devicesListView.Columns[Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Devices_Listview_Header_Name];
+                       this.devicesListView.Columns.Remove(colHeader);
+                       this.devicesListView.Columns.Insert(0, colHeader);
                        foreach (ColumnHeader item in this.devicesListView.Columns)
                        {
                            // Each column's display position is its index in the saved name list.
@@ -207,8 +212,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// <summary>
         /// Rebuilds the jobs table. Every standard column except the destination asset id is first
         /// added at its default width and sorted by the first column. When saved widths exist and
-        /// the saved list does not contain All, the columns are then trimmed and reordered to match
-        /// the saved layout.
+        /// the saved list does not contain All, the destination asset id is added if the saved
+        /// layout holds it, and the columns are then trimmed and reordered to match the saved
+        /// layout.
         /// </summary>
         private void InitJobsListView()
         {
@@ -332,6 +338,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             colWidth.Add(prop, lstJobsListViewColWidth[val]);
                             val++;
 
+                        }
+
+                        // The destination asset id column is not built above, so it is added when
+                        // the saved layout holds it, and every saved position has its column.
+                        if (colIdx.Contains(Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Jobs_Listview_Header_DestinationAssetId))
+                        {
+                            colHeader = jobsListView.Columns.Add(Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Jobs_Listview_Header_DestinationAssetId,
+                                                     Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Jobs_Listview_Header_DestinationAssetId,
+                                                     DefaultColumnWidths.GetDefaultColumnWidth(Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Jobs_Listview_Header_DestinationAssetId));
+                            colHeader.Tag = typeof(string);
+                            jobsListView.ColumnChooser.SetColumnState(colHeader.Name, MAMUIS.List.ColumnState.Visible);
                         }
 
                         foreach (ColumnHeader item in new ArrayList(jobsListView.Columns))

@@ -447,7 +447,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     foreach (TransferPluginJobsSavedFilters filterObj in lstPluginJobsSavedFilters)
                     {
-                        if (filterObj.Name.Equals(this.toolStripJobsFilterComboBox.SelectedItem))
+                        if (filterObj.Name.Equals(this.toolStripJobsFilterComboBox.SelectedItem) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
                         {
                             lstPluginJobsSavedFilters.Remove(filterObj);
                             // Serialize takes an array, so the list is copied into a new array of
@@ -500,18 +500,19 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             string strMessage = string.Empty;
             if (blnJobsTab == true)
             {
-                // The list is rebuilt from settings on every call. Only the current user's filters
-                // and global ones are kept. Combo entries are only added, never removed, and a
-                // name already present is not added twice.
+                // The list is rebuilt from settings on every call and holds every saved filter,
+                // so saving or deleting writes back those of other users too. Only the current
+                // user's filters and global ones are listed and applied. Combo entries are only
+                // added, never removed, and a name already present is not added twice.
                 lstPluginJobsSavedFilters.Clear();
                 m_pluginJobsSavedFilters = (TransferPluginJobsSavedFilters[])SettingsService.GetInstance().Deserialize("TransferManagerPlugin:JobsFilters", typeof(TransferPluginJobsSavedFilters[]), false);
                 if (m_pluginJobsSavedFilters != null && m_pluginJobsSavedFilters.Length != 0)
                 {
                     foreach (TransferPluginJobsSavedFilters filterObj in m_pluginJobsSavedFilters)
                     {
+                        lstPluginJobsSavedFilters.Add(filterObj);
                         if (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true)
                         {
-                            lstPluginJobsSavedFilters.Add(filterObj);
                             if (this.toolStripJobsFilterComboBox.Items.Contains(filterObj.Name) == false)
                             {
                                 this.toolStripJobsFilterComboBox.Items.Add(filterObj.Name);
@@ -524,7 +525,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // Names are matched exactly and the first match wins. If a personal and a
                     // global filter share a name, only the one loaded first is applied.
-                    if (filterObj.Name.Equals(selectedFilterName))
+                    if (filterObj.Name.Equals(selectedFilterName) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
                     {
                         JobsFilters objJobsFilter = filterObj.FilterObject;
                         // The combo stays disabled while SetUI applies the filter and is enabled
@@ -558,9 +559,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     foreach (TransferPluginLogsSavedFilters filterObj in m_pluginLogsSavedFilters)
                     {
+                        lstPluginLogsSavedFilters.Add(filterObj);
                         if (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true)
                         {
-                            lstPluginLogsSavedFilters.Add(filterObj);
                             if (!this.toolStripLogsFilterComboBox.Items.Contains(filterObj.Name))
                             {
                                 this.toolStripLogsFilterComboBox.Items.Add(filterObj.Name);
@@ -571,7 +572,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
                 foreach (TransferPluginLogsSavedFilters filterObj in lstPluginLogsSavedFilters)
                 {
-                    if (filterObj.Name.Equals(selectedFilterName))
+                    if (filterObj.Name.Equals(selectedFilterName) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
                     {
                         this.toolStrip5.Visible = true;
                         LogsFilters objLogsFilter = filterObj.FilterObject;

@@ -673,7 +673,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             int visibleHeaderHeight = listView.GetVisibleHeaderHeight();
             Point ptClientRelativePt = listView.PointToClient(Control.MousePosition);
             // The column chooser is appended before the decision, and the menu shows only while
-            // the pointer is within the visible header band.
+            // the pointer is within the visible header band; elsewhere its opening is cancelled.
             listView.AppendColumnChooserSubMenu(this.closeContextMenu);
 
             if (ptClientRelativePt.Y >= 0 && ptClientRelativePt.Y <= visibleHeaderHeight)
@@ -683,6 +683,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             else
             {
                 this.closeContextMenu.Hide();
+                e.Cancel = true;
             }
         }
 

@@ -76,15 +76,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             char[] badChars = AssetManagerService.GetInstance().GetInvalidChars();
             while (AssetManagerService.GetInstance().AssetExists(checkedDest))
             {
-                RenameDestination rd = new RenameDestination(dest.AssetID, badChars);
-                if (rd.ShowDialog(this) == DialogResult.OK)
+                using (RenameDestination rd = new RenameDestination(dest.AssetID, badChars))
                 {
-                    checkedDest.AssetID = rd.Asset;
-                }
-                else
-                {
-                    checkedDest = null;
-                    break;
+                    if (rd.ShowDialog(this) == DialogResult.OK)
+                    {
+                        checkedDest.AssetID = rd.Asset;
+                    }
+                    else
+                    {
+                        checkedDest = null;
+                        break;
+                    }
                 }
             }
             return checkedDest;
@@ -443,10 +445,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             for (int i = 0; i < chcklistboxUsers_Logs.Items.Count; i++)
                             {
-                                // Only the matching entry is checked; other entries keep whatever
-                                // state they already had.
+                                // Only the entry equal to Helper.currentUser is checked; every
+                                // other entry is unchecked.
                                 if (Helper.currentUser.Equals(chcklistboxUsers_Logs.Items[i]))
                                     chcklistboxUsers_Logs.SetItemChecked(i, true);
+                                else
+                                    chcklistboxUsers_Logs.SetItemChecked(i, false);
                             }
                             toolStripSplitLogsUser.Text = stringTransferState;
                             objLogsController.m_objFilter.stringSubmittedUser = stringTransferState;
@@ -535,9 +539,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 		#region Plugin Methods/Events
 
 		/// <summary>
-		/// At runtime srcURIs must be a URI[] or a string[], and destContainerURI a URI or a
-		/// string. An object[] that merely holds URI values matches neither cast. Null inputs are
-		/// logged and ignored.
+		/// At runtime srcURIs holds URI values or strings, and destContainerURI is a URI or a
+		/// string. Null inputs are logged and ignored.
 		/// </summary>
 		public void Copy(object[] srcURIs, object destContainerURI)
 		{
@@ -556,16 +559,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				structURIs = srcURIs as URI[];
 				structDestURI = destContainerURI as URI;
 
-                // String inputs are converted one by one with Helper.GetURIForString, keeping
-                // their index order.
+                // Other inputs are taken one by one, a URI as it is and a string converted with
+                // Helper.GetURIForString, keeping their index order.
                 if (structURIs == null)
                 {
-                    string[] uriStrings = srcURIs as string[];
-                    structURIs = new URI[uriStrings.Length];
+                    structURIs = new URI[srcURIs.Length];
                     int i = 0;
-                    foreach (string uri in uriStrings)
+                    foreach (object uri in srcURIs)
                     {
-                        structURIs[i++] = Helper.GetURIForString(uri);
+                        structURIs[i++] = uri as URI ?? Helper.GetURIForString(uri as string);
                     }
 
                 }
@@ -575,9 +577,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
 			}			
 			catch(Exception e)
-			{}
-			// Conversion errors above are not reported, so TransferCopy receives whatever was
-			// assigned, which can be null or partly filled.
+			{
+				// A conversion error is reported as a failed copy, and nothing is submitted.
+				MessageBoxEx.Show(this, GUIStrings.Error_Text_Copy_Failed, e,
+					GUIStrings.Error_Text_Copy_Failed_Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			TransferCopy(structURIs, structDestURI);
 		}//Copy
 
@@ -604,12 +609,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                 if (structURIs == null)
                 {
-                    string[] uriStrings = srcURIs as string[];
-                    structURIs = new URI[uriStrings.Length];
+                    structURIs = new URI[srcURIs.Length];
                     int i = 0;
-                    foreach (string uri in uriStrings)
+                    foreach (object uri in srcURIs)
                     {
-                        structURIs[i++] = Helper.GetURIForString(uri);
+                        structURIs[i++] = uri as URI ?? Helper.GetURIForString(uri as string);
                     }
 
                 }
@@ -619,7 +623,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
             }			
 			catch(Exception e)
-			{}
+			{
+				MessageBoxEx.Show(this, GUIStrings.Error_Text_Move_Failed, e,
+					GUIStrings.Error_Text_Move_Failed_Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			TransferMove(structURIs, structDestURI);
 		}//Move
 
@@ -757,7 +765,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					MessageBoxIcon.Error);
 				
 				objEventLog.LogEvent(this, EventType.Audit, EventSeverity.Minor, 
-					"Exception occured during Move : " + e.StackTrace + " : StackTrace : " + e.StackTrace.ToString());
+					"Exception occured during Move : " + e.Message + " : StackTrace : " + e.StackTrace.ToString());
 			}
 
 			return;

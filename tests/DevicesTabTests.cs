@@ -66,6 +66,12 @@ public class DevicesTabTests
             Assert.True(PluginHost.Pump(() => jobs.Items.Count == 3));
             Assert.Equal(new[] { "election", "flood_report", "holiday" }, jobs.Items.Cast<ListViewItem>().Select(r => r.Text).OrderBy(t => t));
 
+            // Its column menu opens on the header alone, not over the rows.
+            Cursor.Position = jobs.PointToScreen(new System.Drawing.Point(20, jobs.Height - 20));
+            System.ComponentModel.CancelEventArgs opening = new System.ComponentModel.CancelEventArgs();
+            host.Call("closeContextMenu_Opening", host.Plugin.closeContextMenu, opening);
+            Assert.True(opening.Cancel);
+
             host.Plugin.tabControl.SelectedIndex = 1;
             host.Call("viewtransfersMenuItem_Click", null, EventArgs.Empty);
             Assert.Same(tab, host.Plugin.tabControl.SelectedTab);

@@ -285,6 +285,8 @@ public class FilterTests
             // that role: this begins behind that check.
             SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "shared jobs", true);
             SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "shared logs", true);
+            SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "my jobs");
+            SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "my logs");
         }
         string me = Helper.currentUser;
         Helper.currentUser = "carol";
@@ -294,11 +296,24 @@ public class FilterTests
             {
                 Assert.Contains("shared jobs", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
                 Assert.Contains("shared logs", host.Plugin.toolStripLogsFilterComboBox.Items.Cast<string>());
+                Assert.DoesNotContain("my jobs", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
+                // Saving and deleting filters of one's own keeps those of others.
+                SaveAs(host, "toolStrip2_ItemClicked", host.Plugin.toolStripBtnSave, "carol jobs");
+                SaveAs(host, "toolStrip5_ItemClicked", host.Plugin.toolStripBtnLogsSave, "carol logs");
+                PluginHost.AnswerMessageBox(DialogResult.Yes);
+                host.Click("toolStrip1_ItemClicked", host.Plugin.toolStripBtnDelete);
+                PluginHost.AnswerMessageBox(DialogResult.Yes);
+                host.Click("toolStrip4_ItemClicked", host.Plugin.toolStripButtonLogsDelete);
             }
         }
         finally
         {
             Helper.currentUser = me;
+        }
+        using (PluginHost host = new PluginHost(false))
+        {
+            Assert.Contains("my jobs", host.Plugin.toolStripJobsFilterComboBox.Items.Cast<string>());
+            Assert.Contains("my logs", host.Plugin.toolStripLogsFilterComboBox.Items.Cast<string>());
         }
     }
 }
