@@ -356,6 +356,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         #endregion
 
         #region Public Methods
+        /// <summary>
+        /// A saved filter is listed, applied and deleted only by its owner, or by anyone when it
+        /// is global.
+        /// </summary>
+        internal static bool IsFilterVisible(string userName, bool global)
+        {
+            return userName.Equals(currentUser) || global;
+        }
+
         #region CheckValuesOfListBox
         internal static void CheckValuesOfListBox(ref CheckedListBox chkBox, bool blnCheckOrUnCheck)
         {

@@ -447,7 +447,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     foreach (TransferPluginJobsSavedFilters filterObj in lstPluginJobsSavedFilters)
                     {
-                        if (filterObj.Name.Equals(this.toolStripJobsFilterComboBox.SelectedItem) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
+                        if (filterObj.Name.Equals(this.toolStripJobsFilterComboBox.SelectedItem) && Helper.IsFilterVisible(filterObj.UserName, filterObj.Global))
                         {
                             lstPluginJobsSavedFilters.Remove(filterObj);
                             // Serialize takes an array, so the list is copied into a new array of
@@ -511,7 +511,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     foreach (TransferPluginJobsSavedFilters filterObj in m_pluginJobsSavedFilters)
                     {
                         lstPluginJobsSavedFilters.Add(filterObj);
-                        if (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true)
+                        if (Helper.IsFilterVisible(filterObj.UserName, filterObj.Global))
                         {
                             if (this.toolStripJobsFilterComboBox.Items.Contains(filterObj.Name) == false)
                             {
@@ -525,7 +525,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // Names are matched exactly and the first match wins. If a personal and a
                     // global filter share a name, only the one loaded first is applied.
-                    if (filterObj.Name.Equals(selectedFilterName) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
+                    if (filterObj.Name.Equals(selectedFilterName) && Helper.IsFilterVisible(filterObj.UserName, filterObj.Global))
                     {
                         JobsFilters objJobsFilter = filterObj.FilterObject;
                         // The combo stays disabled while SetUI applies the filter and is enabled
@@ -560,7 +560,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     foreach (TransferPluginLogsSavedFilters filterObj in m_pluginLogsSavedFilters)
                     {
                         lstPluginLogsSavedFilters.Add(filterObj);
-                        if (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true)
+                        if (Helper.IsFilterVisible(filterObj.UserName, filterObj.Global))
                         {
                             if (!this.toolStripLogsFilterComboBox.Items.Contains(filterObj.Name))
                             {
@@ -572,7 +572,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
                 foreach (TransferPluginLogsSavedFilters filterObj in lstPluginLogsSavedFilters)
                 {
-                    if (filterObj.Name.Equals(selectedFilterName) && (filterObj.UserName.Equals(Helper.currentUser) || filterObj.Global == true))
+                    if (filterObj.Name.Equals(selectedFilterName) && Helper.IsFilterVisible(filterObj.UserName, filterObj.Global))
                     {
                         this.toolStrip5.Visible = true;
                         LogsFilters objLogsFilter = filterObj.FilterObject;

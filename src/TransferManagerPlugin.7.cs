@@ -86,7 +86,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					// InvalidOperationException.
 					foreach ( TransferPluginLogsSavedFilters objTransferFilter in lstPluginLogsSavedFilters )
 					{
-                        if ( objTransferFilter.Name.Equals( this.toolStripLogsFilterComboBox.SelectedItem ) && ( objTransferFilter.UserName.Equals( Helper.currentUser ) || objTransferFilter.Global == true ) )
+                        if ( objTransferFilter.Name.Equals( this.toolStripLogsFilterComboBox.SelectedItem ) && Helper.IsFilterVisible( objTransferFilter.UserName, objTransferFilter.Global ) )
 						{
 							lstPluginLogsSavedFilters.Remove( objTransferFilter );
 							// The settings store receives an array, so after every change the
