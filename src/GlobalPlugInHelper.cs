@@ -4,7 +4,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
     {
         private static bool initializing = false;
         private static TransferManagerPlugin globalPluginInstance = null;
-        private static GlobalPluginHelper selReffGlobalHelper = null;
+        private static GlobalPluginHelper instance = null;
 
         private GlobalPluginHelper(TransferManagerPlugin pluginObj)
         {
@@ -17,11 +17,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// </summary>
         internal static GlobalPluginHelper GetInstance(TransferManagerPlugin pluginObj)
         {
-            if (selReffGlobalHelper == null)
+            if (instance == null)
             {
-                selReffGlobalHelper = new GlobalPluginHelper(pluginObj);
+                instance = new GlobalPluginHelper(pluginObj);
             }
-            return selReffGlobalHelper;
+            return instance;
         }
 
         internal static bool AmInitializing

@@ -99,11 +99,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// <summary>
         /// Called when ever user filter object is changed
         /// </summary>
-        /// <param name="submittingOwner"></param>
+        /// <param name="filterName"></param>
         /// <param name="submittingValue"></param>
-        internal void AddFilterToObject(string submittingOwner, ArrayList submittingValue)
+        internal void AddFilterToObject(string filterName, ArrayList submittingValue)
         {
-            // submittingOwner picks which filter list is replaced: states, queues or submitted-by.
+            // filterName picks which filter list is replaced: states, queues or submitted-by.
             // A null or empty value clears only that list and reloads every status.
             bool blnAllfilterDeleted = false;
 
@@ -133,7 +133,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // The state list is replaced as a whole. The rows are then cleared before
                     // fresh statuses are requested, so rows from the old filter do not stay on
                     // screen.
-                    if (submittingOwner == Resources.States)
+                    if (filterName == Resources.States)
                     {
                         m_objFilter.TransferStates.Clear();
                         foreach (string state in submittingValue)
@@ -146,7 +146,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             m_objPluginModel.GetAllTransferStatusAsync();
                         }
                     }
-                    else if (submittingOwner == Resources.Queues)
+                    else if (filterName == Resources.Queues)
                     {
                         m_objFilter.TransferQueues.Clear();
                         lock (PluginModelHelper.pluginObj.jobsListView)
@@ -178,7 +178,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             m_objPluginModel.GetAllTransferStatusAsync();
                         }
                     }
-                    else if (submittingOwner == Resources.Submitted_By)
+                    else if (filterName == Resources.Submitted_By)
                     {
                         m_objFilter.SubmittedBy.Clear();
 
@@ -230,15 +230,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // Only the named list is cleared. The other two lists keep their entries for
                     // the full reload below.
-                    if (submittingOwner == Resources.States)
+                    if (filterName == Resources.States)
                     {
                         m_objFilter.TransferStates.Clear();
                     }
-                    else if (submittingOwner == Resources.Queues)
+                    else if (filterName == Resources.Queues)
                     {
                         m_objFilter.TransferQueues.Clear();
                     }
-                    else if (submittingOwner == Resources.Submitted_By)
+                    else if (filterName == Resources.Submitted_By)
                     {
                         m_objFilter.SubmittedBy.Clear();
                     }

@@ -101,10 +101,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// <summary>
         /// Add Filter elements to the filter class.
         /// </summary>
-        /// <param name="submittingOwner"></param>
+        /// <param name="filterName"></param>
         /// <param name="submittingValue"></param>
         /// <param name="blnRemoveFilter"></param>
-        internal void AddFilter(string submittingOwner, string submittingValue, bool blnRemoveFilter)
+        internal void AddFilter(string filterName, string submittingValue, bool blnRemoveFilter)
         {
             // The filter is created on first use, so a removal before any add works on empty
             // lists.
@@ -116,22 +116,22 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 lock (m_objFilter)
                 {
-                    if (submittingOwner == Resources.States)
+                    if (filterName == Resources.States)
                     {
                         m_objFilter.TransferStates.Remove(submittingValue);
                     }
-                    else if (submittingOwner == Resources.Queues)
+                    else if (filterName == Resources.Queues)
                     {
                         m_objFilter.TransferQueues.Remove(submittingValue);
                     }
-                    else if (submittingOwner == Resources.Submitted_By)
+                    else if (filterName == Resources.Submitted_By)
                     {
                         // Removing a submitter or a submission time clears that whole list,
                         // whatever value was passed. States and queues drop only the matching
                         // value.
                         m_objFilter.SubmittedBy.Clear();
                     }
-                    else if (submittingOwner == Resources.When_Submitted)
+                    else if (filterName == Resources.When_Submitted)
                     {
                         m_objFilter.SubmittedTime.Clear();
                     } 
@@ -141,7 +141,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 lock (m_objFilter)
                 {
-                    if (submittingOwner == Resources.States)
+                    if (filterName == Resources.States)
                     {
                         if (submittingValue == Resources.All)
                         {
@@ -161,7 +161,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_objFilter.TransferStates.Add(submittingValue);
                         return;
                     }
-                    else if (submittingOwner == Resources.Queues)
+                    else if (filterName == Resources.Queues)
                     {
                         if (submittingValue == Resources.All)
                         {
@@ -178,14 +178,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_objFilter.TransferQueues.Add(submittingValue);
                         return;
                     }
-                    else if (submittingOwner == Resources.Submitted_By)
+                    else if (filterName == Resources.Submitted_By)
                     {
                         //First Clear the owners.
                         m_objFilter.SubmittedBy.Clear();
                         // Only one submitter is kept at a time.
                         m_objFilter.SubmittedBy.Add(submittingValue);
                     }
-                    else if (submittingOwner == Resources.When_Submitted)
+                    else if (filterName == Resources.When_Submitted)
                     {
                         // submittingValue must not be null here. Every branch adds the chosen
                         // value, and the list is not cleared first, so repeated selections
@@ -222,9 +222,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
     /// <summary>
     /// Clear / Add elements to Filter.
     /// </summary>
-    /// <param name="submittingOwner"></param>
+    /// <param name="filterName"></param>
     /// <param name="submittingValue"></param>
-    internal void AddFilterToObject(string submittingOwner, ArrayList submittingValue)
+    internal void AddFilterToObject(string filterName, ArrayList submittingValue)
     {
         bool blnRemoveFilter = false;
         // A null or empty list means clear that category.
@@ -240,20 +240,20 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             lock (m_objFilter)
             {
-                if (submittingOwner == Resources.States)
+                if (filterName == Resources.States)
                 {
                     m_objFilter.TransferStates.Clear();
                 }
-                else if (submittingOwner == Resources.Queues)
+                else if (filterName == Resources.Queues)
                 {
                     m_objFilter.TransferQueues.Clear();
                 }
-                else if (submittingOwner == Resources.Submitted_By || submittingOwner == Resources.SubmittedBy_CurrentUser)
+                else if (filterName == Resources.Submitted_By || filterName == Resources.SubmittedBy_CurrentUser)
                 {
                     // The current-user option shares the submitter list with Submitted By.
                     m_objFilter.SubmittedBy.Clear();
                 }
-                else if (submittingOwner == Resources.When_Submitted)
+                else if (filterName == Resources.When_Submitted)
                 {
                     m_objFilter.SubmittedTime.Clear();
                 }                                  
@@ -263,7 +263,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             lock (m_objFilter)
             {
-                if (submittingOwner == Resources.States)
+                if (filterName == Resources.States)
                 {
                     // Unlike AddFilter, these branches replace the whole list with the given
                     // values.
@@ -273,7 +273,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_objFilter.TransferStates.Add(obj); 
                     }
                 }
-                else if (submittingOwner == Resources.Queues)
+                else if (filterName == Resources.Queues)
                 {
                     m_objFilter.TransferQueues.Clear();
                     foreach (string obj in submittingValue)
@@ -286,7 +286,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         }
                     }
                 }
-                else if (submittingOwner == Resources.Submitted_By || submittingOwner == Resources.SubmittedBy_CurrentUser)
+                else if (filterName == Resources.Submitted_By || filterName == Resources.SubmittedBy_CurrentUser)
                 {
                     m_objFilter.SubmittedBy.Clear();
                     foreach (string obj in submittingValue)
@@ -294,7 +294,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_objFilter.SubmittedBy.Add(obj);
                     }
                 }
-                else if (submittingOwner == Resources.When_Submitted)
+                else if (filterName == Resources.When_Submitted)
                 {
                     m_objFilter.SubmittedTime.Clear(); 
                     // Elements here must be boxed DateTime values, unlike the string lists above;

@@ -6,8 +6,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
     internal class NumericConstants
     {
         internal const bool CONST_BOOL_AllowReOrderTrue = true;
-        internal const bool CONST_BOOL_IsNewProviderTrue = true;
-        internal const bool CONST_BOOL_IsNewProviderFalse = false;
 
         internal const int CONST_INT_Value_Negative_One = -1;
         internal const int CONST_INT_Value_Zero = 0;

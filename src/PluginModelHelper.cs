@@ -178,14 +178,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             }
             foreach (Identity deviceIdentity in mdiIDs)
             {
-                bool isNewProvider = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                // isNewProvider is true when the list already holds an item keyed by the device
+                bool isListedProvider = false;
+                // isListedProvider is true when the list already holds an item keyed by the device
                 // name. Only otherwise is a row added and a status query started.
                 if (pluginObj.devicesListView.Items.ContainsKey(deviceIdentity.Name))
                 {
-                    isNewProvider = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                    isListedProvider = true;
                 }
-                if (!isNewProvider)
+                if (!isListedProvider)
                 {
                     ListViewItem lvi = new ListViewItem(deviceIdentity.Name);
                     lvi.ImageIndex = AskService.GetInstance().RegisteredTypeImageList.GetImageIndex(deviceIdentity.Uri.RegisteredType);
@@ -224,7 +224,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
 
-                if (!isNewProvider)
+                if (!isListedProvider)
                 {
                     TransferManagerPluginModel mangr = new TransferManagerPluginModel();
                     mangr.GetStatusByProviderAsync(deviceIdentity.Name, null);
@@ -268,10 +268,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             //update the contents of this view asynchronously
             TransferManagerPluginModel mangr = new TransferManagerPluginModel();
-            TransferManagerPluginModel.GetTransferStatusForProviderAsyncDelegate gtsfpa = new TransferManagerPluginModel.GetTransferStatusForProviderAsyncDelegate(mangr.GetStatusByProviderAsync);
+            TransferManagerPluginModel.GetTransferStatusForProviderAsyncDelegate getStatusDelegate = new TransferManagerPluginModel.GetTransferStatusForProviderAsyncDelegate(mangr.GetStatusByProviderAsync);
             // Calling the delegate directly runs GetStatusByProviderAsync on this thread like an
             // ordinary call; it is not a BeginInvoke.
-            gtsfpa(tabName, null);
+            getStatusDelegate(tabName, null);
         }
         /// <summary>
         /// This method creates a ListView for the new tab and adds columns to the listview
@@ -552,23 +552,23 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             lock (pluginObj.logsListView)
                             {
 
-                                bool isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                                bool srcNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                                bool destNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
+                                bool isListedTransfer = false;
+                                bool srcIsRemote = false;
+                                bool destIsRemote = false;
 
                                 // A location outside Helper.domainName keeps everything before the
                                 // first comma constant. A local one keeps the part between the
                                 // first slash and the first comma.
                                 if (!transObj.TransferItem.Goal.SourceURI.Domain.Equals(Helper.domainName))
                                 {
-                                    srcNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                    srcIsRemote = true;
                                 }
                                 if (!transObj.TransferItem.Goal.DestinationURI.Domain.Equals(Helper.domainName))
                                 {
-                                    destNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                    destIsRemote = true;
                                 }
 
-                                if (srcNav)
+                                if (srcIsRemote)
                                 {
                                     srcLocationUri = transObj.TransferItem.Goal.SourceURI.ToString();
                                     srcLocationUri = srcLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, srcLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -583,7 +583,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     srcLocationUri = srcLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, srcLocationUri.LastIndexOf(NumericConstants.CONST_STRING_ForwardSlash));
                                 }
 
-                                if (destNav)
+                                if (destIsRemote)
                                 {
                                     destLocationUri = transObj.TransferItem.Goal.DestinationURI.ToString();
                                     destLocationUri = destLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, destLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -610,13 +610,13 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     Guid x = statusInfoObject.CurrentTransferToken.Token;
                                     if (x.Equals(tmpStatusInfo.CurrentTransferToken.Token))
                                     {
-                                        isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                        isListedTransfer = true;
                                         itemToBeChanged = item;
                                         break;
                                     }
                                 }
 
-                                if (isNewTransfer)
+                                if (isListedTransfer)
                                 {
                                     // The existing row gets the fresh monitor as its Tag, so only
                                     // the values in its ColumnsList carry over.
@@ -669,9 +669,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             lock (pluginObj.jobsListView)
                             {
-                                bool isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                                bool srcNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                                bool destNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
+                                bool isListedTransfer = false;
+                                bool srcIsRemote = false;
+                                bool destIsRemote = false;
 
                                 string srcLocationUri = string.Empty;
                                 string destLocationUri = string.Empty;
@@ -687,12 +687,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 ListViewItem itemToBeChanged = null;
                                 // Rows are found by key, because AddRow names each row after the
                                 // token's Guid string. IndexOfKey returns -1 only when this
-                                // transfer has no row yet; isNewTransfer is set to true when a row
+                                // transfer has no row yet; isListedTransfer is set to true when a row
                                 // is found.
                                 int index = pluginObj.jobsListView.Items.IndexOfKey(transferTokenString);
                                 if (index != NumericConstants.CONST_INT_Value_Negative_One)
                                 {
-                                    isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                    isListedTransfer = true;
                                     itemToBeChanged = pluginObj.jobsListView.Items[index] as ListViewItem;
                                     // To prevent multiple progess events from updating the UI, this will only keep the latest one received.
                                     if (itemToBeChanged.Tag is TransferStatusMonitor)
@@ -720,14 +720,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     string id = transObj.TransferItem.Goal.DestinationURI.AssetID;
                                     if (!transObj.TransferItem.Goal.SourceURI.Domain.Equals(Helper.domainName))
                                     {
-                                        srcNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                        srcIsRemote = true;
                                     }
                                     if (!transObj.TransferItem.Goal.DestinationURI.Domain.Equals(Helper.domainName))
                                     {
-                                        destNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                        destIsRemote = true;
                                     }
 
-                                    if (srcNav)
+                                    if (srcIsRemote)
                                     {
                                         srcLocationUri = transObj.TransferItem.Goal.SourceURI.ToString();
                                         srcLocationUri = srcLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, srcLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -738,7 +738,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                         srcLocationUri = srcLocationUri.Substring(srcLocationUri.IndexOf(NumericConstants.CONST_STRING_ForwardSlash) + NumericConstants.CONST_INT_Value_One, srcLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma) - srcLocationUri.IndexOf(NumericConstants.CONST_STRING_ForwardSlash) - NumericConstants.CONST_INT_Value_One);
                                     }
 
-                                    if (destNav)
+                                    if (destIsRemote)
                                     {
                                         destLocationUri = transObj.TransferItem.Goal.DestinationURI.ToString();
                                         destLocationUri = destLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, destLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -778,7 +778,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     DateTime currentDateTime = DateTime.Now;
                                     tmpStatusInfo.UpdateTransferStatus(currentDateTime, transObj, tmpStatusInfo.EndOFUpdate);
 
-                                    if (isNewTransfer)
+                                    if (isListedTransfer)
                                     {
                                         UpdateRow(pluginObj.jobsListView, transObj, ref itemToBeChanged, ref tmpStatusInfo);
                                     }
@@ -789,7 +789,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     }
 
                                 }
-                                else if (isNewTransfer)
+                                else if (isListedTransfer)
                                 {
                                     //remove row
                                     pluginObj.jobsListView.Items.Remove(itemToBeChanged);
@@ -976,7 +976,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     ListView listview = control as ListView;
                                     string srcLocationUri = string.Empty;
                                     string destLocationUri = string.Empty;
-                                    bool isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderFalse;
+                                    bool isListedTransfer = false;
 
                                     try
                                     {
@@ -988,19 +988,19 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                         // taken by that same thread, and monitors are re-entrant.
                                         lock (pluginObj)
                                         {
-                                            bool srcNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
-                                            bool destNav = NumericConstants.CONST_BOOL_IsNewProviderFalse;
+                                            bool srcIsRemote = false;
+                                            bool destIsRemote = false;
 
                                             if (!transObj.TransferItem.Goal.SourceURI.Domain.Equals(Helper.domainName))
                                             {
-                                                srcNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                                srcIsRemote = true;
                                             }
                                             if (!transObj.TransferItem.Goal.DestinationURI.Domain.Equals(Helper.domainName))
                                             {
-                                                destNav = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                                destIsRemote = true;
                                             }
 
-                                            if (srcNav)
+                                            if (srcIsRemote)
                                             {
                                                 srcLocationUri = transObj.TransferItem.Goal.SourceURI.ToString();
                                                 srcLocationUri = srcLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, srcLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -1012,7 +1012,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                                 srcLocationUri = srcLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, srcLocationUri.LastIndexOf(NumericConstants.CONST_STRING_ForwardSlash));
                                             }
 
-                                            if (destNav)
+                                            if (destIsRemote)
                                             {
                                                 destLocationUri = transObj.TransferItem.Goal.DestinationURI.ToString();
                                                 destLocationUri = destLocationUri.Substring(NumericConstants.CONST_INT_Value_Zero, destLocationUri.IndexOf(NumericConstants.CONST_STRING_Comma));
@@ -1035,7 +1035,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                                 statusInfoObject = item.Tag as TransferStatusMonitor;
                                                 if (statusInfoObject.CurrentTransferToken.Token.Equals(tmpStatusInfo.CurrentTransferToken.Token))
                                                 {
-                                                    isNewTransfer = NumericConstants.CONST_BOOL_IsNewProviderTrue;
+                                                    isListedTransfer = true;
                                                     itemToBeChanged = item;
                                                     break;
                                                 }
@@ -1043,7 +1043,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                              
                                             lock (listview)
                                             {
-                                                if (isNewTransfer)
+                                                if (isListedTransfer)
                                                 {
                                                     UpdateRow(listview, transObj, ref itemToBeChanged, ref tmpStatusInfo);
                                                 }
@@ -1110,12 +1110,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             if ((transferStatus != null) && (transferStatus.Length != 0))
             {
-                TransferManagerPlugin.UpdateJobsDelegate tod = new TransferManagerPlugin.UpdateJobsDelegate(UpdateJobs);
+                TransferManagerPlugin.UpdateJobsDelegate updateDelegate = new TransferManagerPlugin.UpdateJobsDelegate(UpdateJobs);
                 // BeginInvoke runs UpdateJobs on the thread that owns jobsListView, and the
                 // EndInvoke right after it blocks the caller until UpdateJobs finishes, so the
                 // call is effectively synchronous. An exception escaping UpdateJobs would be
                 // rethrown at EndInvoke, which is why UpdateJobs catches and logs its own.
-                IAsyncResult ar = pluginObj.jobsListView.BeginInvoke(tod, new object[] { transferStatus });
+                IAsyncResult ar = pluginObj.jobsListView.BeginInvoke(updateDelegate, new object[] { transferStatus });
                 pluginObj.jobsListView.EndInvoke(ar);
             }
         }
@@ -1137,10 +1137,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // cache.
             if ((transferStatus != null) && (transferStatus.Length != 0))
             {
-                TransferManagerPlugin.UpdateTabsDelegate tod = new TransferManagerPlugin.UpdateTabsDelegate(UpdateDevices);
+                TransferManagerPlugin.UpdateTabsDelegate updateDelegate = new TransferManagerPlugin.UpdateTabsDelegate(UpdateDevices);
                 // The control's handle must exist; otherwise BeginInvoke throws
                 // InvalidOperationException.
-                IAsyncResult ar = pluginObj.devicesListView.BeginInvoke(tod);
+                IAsyncResult ar = pluginObj.devicesListView.BeginInvoke(updateDelegate);
                 pluginObj.devicesListView.EndInvoke(ar);
             }
         }
@@ -1161,8 +1161,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             if ((transferStatus != null) && (transferStatus.Length != 0))
             {
 
-                TransferManagerPlugin.UpdateTabsDelegate tod = new TransferManagerPlugin.UpdateTabsDelegate(UpdateNewDevices);
-                IAsyncResult ar = pluginObj.tabControl.BeginInvoke(tod);
+                TransferManagerPlugin.UpdateTabsDelegate updateDelegate = new TransferManagerPlugin.UpdateTabsDelegate(UpdateNewDevices);
+                IAsyncResult ar = pluginObj.tabControl.BeginInvoke(updateDelegate);
                 pluginObj.tabControl.EndInvoke(ar);
             }
 

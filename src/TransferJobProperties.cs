@@ -525,10 +525,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             lblEstTimeToCompletion.Text = "";
 
             // The Move bit alone decides "moving" versus "copying", whatever other flags are set.
-            bool isDTU = ((int)objStatusMonitor.TransferFlag & (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE) == (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE;
+            bool isMove = ((int)objStatusMonitor.TransferFlag & (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE) == (int)TRANSFER_FLAG.TRANSFER_FLAG_MOVE;
 
             string labelText = Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Label_Copying;
-            if (isDTU)
+            if (isMove)
                 labelText = Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.Label_Moving;
 
             m_tabValue = view;

@@ -101,7 +101,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         #endregion
 
         #region State
-        private ActiveTransferJobCountChangeHandler a;
+        private ActiveTransferJobCountChangeHandler activeTransferJobCountChanged;
         internal LogsController objLogsController;
         internal DeviceController objDeviceController;
         internal EventLoggingService objEventLog;

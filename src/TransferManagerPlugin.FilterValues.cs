@@ -105,7 +105,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         }
 
 
-        private void AddValuesToJobsFilterObject(string submittingOwner)
+        private void AddValuesToJobsFilterObject(string filterName)
         {
             try
             {
@@ -113,7 +113,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             CheckedListBox.CheckedItemCollection item = null;
             int count = 0;
             ArrayList arrCheckedValues = new ArrayList(count);
-            if (submittingOwner == Resources.States)
+            if (filterName == Resources.States)
             {
                 item = chcklistboxState_Jobs.CheckedItems;
                 count = item.Count;
@@ -158,7 +158,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            else if (submittingOwner == Resources.Queues)
+            else if (filterName == Resources.Queues)
             {
                 item = chcklistboxQueues_Jobs.CheckedItems;
                 count = item.Count;
@@ -204,7 +204,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            else if (submittingOwner == Resources.Submitted_By)
+            else if (filterName == Resources.Submitted_By)
             {
                 item = chcklistboxUsers_Jobs.CheckedItems;
                 count = item.Count;
@@ -240,7 +240,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // and not rethrown.
             if (objJobsController != null)
             {
-                objJobsController.AddFilterToObject(submittingOwner, arrCheckedValues);
+                objJobsController.AddFilterToObject(filterName, arrCheckedValues);
             }
             }
             catch (Exception ex)
@@ -249,12 +249,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             }
         }
 
-        private void LogsStatesChecked(string submittingOwner, bool blnIsChecked)
+        private void LogsStatesChecked(string stateGroup, bool blnIsChecked)
         {
             lock(chcklistboxState_Logs)
             {
 		            
-            if (submittingOwner == Resources.All)
+            if (stateGroup == Resources.All)
             {
                 // blnIsChecked is the menu option's state before the click. false means the option
                 // is being turned on and true means it is being turned off. This method only
@@ -270,7 +270,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     toolStripSplitLogsStates.Text = "";
                 }
             }
-            else if (submittingOwner == Resources.States_UnCompleted)
+            else if (stateGroup == Resources.States_UnCompleted)
             {
                 // Uncompleted clears every state first, then checks exactly Pending, InProgress,
                 // Paused and Submitted.
@@ -301,7 +301,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            else if (submittingOwner == Resources.TransferState_Completed)
+            else if (stateGroup == Resources.TransferState_Completed)
             {
                 if (blnIsChecked == false)
                 {
@@ -317,7 +317,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     chcklistboxState_Logs.SetItemChecked(5, false);
                 }
             }
-            else if (submittingOwner == Resources.TransferState_Failed)
+            else if (stateGroup == Resources.TransferState_Failed)
             {
                 if (blnIsChecked == false)
                 {
@@ -336,13 +336,13 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         }
 
         #region LOGS Queues
-        private void LogsCheckQueues(string submittingMenu, bool blnCheck, bool blnIsToolStrip)
+        private void LogsCheckQueues(string queueGroup, bool blnCheck, bool blnIsToolStrip)
         {
             lock(chcklistboxQueues_Logs)
             {
             // Only Resources.All, Queues_Online, Queues_Offline and Queues_Remote change the list
             // box. Any other value falls straight through to the filter update.
-            if (submittingMenu == Resources.All)
+            if (queueGroup == Resources.All)
             {
                 // Each group option returns here when no MDI IDs are known. That also skips
                 // AddValuesToLogsFilterObject at the end.
@@ -363,7 +363,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     toolStripSplitLogsQueues.Text = objLogsController.m_objFilter.stringTransferQueue = "";
                 }
             }
-            if (submittingMenu == Resources.Queues_Online)
+            if (queueGroup == Resources.Queues_Online)
             {
                 if (m_mdiIDs == null || m_mdiIDs.Length == 0)
                 {
@@ -404,7 +404,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            if (submittingMenu == Resources.Queues_Offline)
+            if (queueGroup == Resources.Queues_Offline)
             {
                 if (m_mdiIDs == null || m_mdiIDs.Length == 0)
                 {
@@ -443,7 +443,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            if (submittingMenu == Resources.Queues_Remote)
+            if (queueGroup == Resources.Queues_Remote)
             {
                 if (m_mdiIDs == null || m_mdiIDs.Length == 0)
                 {
@@ -487,7 +487,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
         #endregion LOGS Queues
 
-        private void AddValuesToLogsFilterObject(string submittingOwner)
+        private void AddValuesToLogsFilterObject(string filterName)
         {
             try
             {
@@ -495,7 +495,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             CheckedListBox.CheckedItemCollection item = null;
             int count = 0;
             ArrayList arrCheckedValues = new ArrayList(count);
-            if (submittingOwner == Resources.States)
+            if (filterName == Resources.States)
             {
                 item = chcklistboxState_Logs.CheckedItems;
                 count = item.Count;
@@ -530,7 +530,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            else if (submittingOwner == Resources.Queues)
+            else if (filterName == Resources.Queues)
             {
                 item = chcklistboxQueues_Logs.CheckedItems;
                 count = item.Count;
@@ -554,7 +554,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
             }
-            else if (submittingOwner == Resources.Submitted_By || submittingOwner == Resources.SubmittedBy_CurrentUser)
+            else if (filterName == Resources.Submitted_By || filterName == Resources.SubmittedBy_CurrentUser)
             {
                 item = chcklistboxUsers_Logs.CheckedItems;
                 count = item.Count;
@@ -566,10 +566,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     arrCheckedValues.Add(item[--count].ToString());
                 }
             }
-            else if (submittingOwner == Resources.When_Submitted)
+            else if (filterName == Resources.When_Submitted)
             {
                 arrCheckedValues = new ArrayList(2);
-                DateTime dtmSubmittingTime,dtmsubmittedTime;
+                DateTime dtmTo,dtmFrom;
                 // Now plus tsStart gives midnight of the same date, and Now plus tsEnd gives
                 // 23:59:59. For example, at 14:20:35 tsStart is -14:20:35 and tsEnd is 9:39:24.
                 // Milliseconds are not removed, so both bounds keep the current sub-second part.
@@ -579,10 +579,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // All_Dates is sent as the widest possible range, MinValue then MaxValue.
                     // Every When_Submitted branch sends the pair as [from, to].
-                    dtmSubmittingTime = DateTime.MaxValue;
-                    dtmsubmittedTime = DateTime.MinValue;
-                    arrCheckedValues.Add(dtmsubmittedTime);
-                    arrCheckedValues.Add(dtmSubmittingTime);
+                    dtmTo = DateTime.MaxValue;
+                    dtmFrom = DateTime.MinValue;
+                    arrCheckedValues.Add(dtmFrom);
+                    arrCheckedValues.Add(dtmTo);
                 }
                 else if (toolStripSplitLogsSubmit.Text.Equals(Resources.Last_Week))
                 {
@@ -591,13 +591,13 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // Saturday at 23:59:59. The start is Now minus 10 days, the Sunday before that
                     // at 00:00. The range is the last full Sunday-to-Saturday week.
                     int day = DateTime.Now.DayOfWeek.GetHashCode();                    
-                    dtmSubmittingTime = DateTime.Now.AddDays(-day - 1);
-                    dtmSubmittingTime = dtmSubmittingTime.Add(tsEnd);
-                    dtmsubmittedTime = DateTime.Now.AddDays(-day - 7);
-                    dtmsubmittedTime = dtmsubmittedTime.Add(tsStart);
+                    dtmTo = DateTime.Now.AddDays(-day - 1);
+                    dtmTo = dtmTo.Add(tsEnd);
+                    dtmFrom = DateTime.Now.AddDays(-day - 7);
+                    dtmFrom = dtmFrom.Add(tsStart);
 
-                    arrCheckedValues.Add(dtmsubmittedTime);
-                    arrCheckedValues.Add(dtmSubmittingTime);
+                    arrCheckedValues.Add(dtmFrom);
+                    arrCheckedValues.Add(dtmTo);
                 }
                 else if (toolStripSplitLogsSubmit.Text.Equals(Resources.Last_2_Weeks))
                 {
@@ -606,13 +606,13 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // minus 17 days, a Sunday, and the range covers two full weeks ending on the
                     // previous Saturday.
                     int day = DateTime.Now.DayOfWeek.GetHashCode();
-                    dtmSubmittingTime = DateTime.Now.AddDays(-day - 1);
-                    dtmsubmittedTime = DateTime.Now.AddDays(-day - 14);
-                    dtmsubmittedTime = dtmsubmittedTime.Add(tsStart);
-                    dtmSubmittingTime = dtmSubmittingTime.Add(tsEnd);
+                    dtmTo = DateTime.Now.AddDays(-day - 1);
+                    dtmFrom = DateTime.Now.AddDays(-day - 14);
+                    dtmFrom = dtmFrom.Add(tsStart);
+                    dtmTo = dtmTo.Add(tsEnd);
 
-                    arrCheckedValues.Add(dtmsubmittedTime);
-                    arrCheckedValues.Add(dtmSubmittingTime);
+                    arrCheckedValues.Add(dtmFrom);
+                    arrCheckedValues.Add(dtmTo);
                 }
                 else if (toolStripSplitLogsSubmit.Text.Equals(Resources.Last_Month))
                 {
@@ -621,18 +621,18 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // month at 00:00. The end is Now minus 15 days, the last day of the previous
                     // month, at 23:59:59.
                     int day = DateTime.Now.Day;
-                    dtmsubmittedTime = DateTime.Now;
-                    dtmsubmittedTime = dtmsubmittedTime.AddDays(-day + 1);
-                    dtmsubmittedTime = dtmsubmittedTime.AddMonths(-1);
+                    dtmFrom = DateTime.Now;
+                    dtmFrom = dtmFrom.AddDays(-day + 1);
+                    dtmFrom = dtmFrom.AddMonths(-1);
 
-                    dtmSubmittingTime = DateTime.Now;
-                    dtmSubmittingTime = dtmSubmittingTime.AddDays(-day);
+                    dtmTo = DateTime.Now;
+                    dtmTo = dtmTo.AddDays(-day);
 
-                    dtmSubmittingTime = dtmSubmittingTime.Add(tsEnd);
-                    dtmsubmittedTime = dtmsubmittedTime.Add(tsStart);
+                    dtmTo = dtmTo.Add(tsEnd);
+                    dtmFrom = dtmFrom.Add(tsStart);
 
-                    arrCheckedValues.Add(dtmsubmittedTime);
-                    arrCheckedValues.Add(dtmSubmittingTime);
+                    arrCheckedValues.Add(dtmFrom);
+                    arrCheckedValues.Add(dtmTo);
                 }
                 else if (toolStripSplitLogsSubmit.Text.Equals(Resources.Last_Year))
                 {
@@ -640,26 +640,26 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // today's day. On day 10 of month 3 that is month 12 day 10, plus 21 days,
                     // giving day 31. The start moves one year back, then to month 1, then to day
                     // 1. The result is the previous calendar year.
-                    dtmSubmittingTime = DateTime.Now;
-                    dtmSubmittingTime = DateTime.Now.AddYears(-1);
+                    dtmTo = DateTime.Now;
+                    dtmTo = DateTime.Now.AddYears(-1);
 
                     int day = DateTime.Now.Day,
                         month = DateTime.Now.Month,
-                        month1 = 31 - day,
-                        month2 = 12 - month;
+                        daysToAdd = 31 - day,
+                        monthsToAdd = 12 - month;
 
-                    dtmSubmittingTime = dtmSubmittingTime.AddMonths(month2);
-                    dtmSubmittingTime = dtmSubmittingTime.AddDays(month1);
-                    dtmSubmittingTime = dtmSubmittingTime.Add(tsEnd);
+                    dtmTo = dtmTo.AddMonths(monthsToAdd);
+                    dtmTo = dtmTo.AddDays(daysToAdd);
+                    dtmTo = dtmTo.Add(tsEnd);
 
-                    dtmsubmittedTime = DateTime.Now;
-                    dtmsubmittedTime = DateTime.Now.AddYears(-1);
-                    dtmsubmittedTime = dtmsubmittedTime.AddMonths(-month + 1);
-                    dtmsubmittedTime = dtmsubmittedTime.AddDays(-day + 1);
-                    dtmsubmittedTime = dtmsubmittedTime.Add(tsStart);
+                    dtmFrom = DateTime.Now;
+                    dtmFrom = DateTime.Now.AddYears(-1);
+                    dtmFrom = dtmFrom.AddMonths(-month + 1);
+                    dtmFrom = dtmFrom.AddDays(-day + 1);
+                    dtmFrom = dtmFrom.Add(tsStart);
 
-                    arrCheckedValues.Add(dtmsubmittedTime);
-                    arrCheckedValues.Add(dtmSubmittingTime);
+                    arrCheckedValues.Add(dtmFrom);
+                    arrCheckedValues.Add(dtmTo);
                 }
                 else if (toolStripSplitLogsSubmit.Text != "")//for more than one value or one individual value
                 {
@@ -680,7 +680,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             
             if (objLogsController != null)
             {
-                objLogsController.AddFilterToObject(submittingOwner, arrCheckedValues);
+                objLogsController.AddFilterToObject(filterName, arrCheckedValues);
             }
             }
             catch (Exception ex)

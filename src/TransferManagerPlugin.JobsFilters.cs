@@ -23,10 +23,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// <summary>
         /// Checks or unchecks the job queues of the given group.
         /// </summary>
-        /// <param name="submittingOwner">queue group to check</param>
+        /// <param name="queueGroup">queue group to check</param>
         /// <param name="blnCheck"></param>
         /// <param name="blnIsToolStrip"></param>
-        private void JobsCheckQueues(string submittingOwner, bool blnCheck, bool blnIsToolStrip)
+        private void JobsCheckQueues(string queueGroup, bool blnCheck, bool blnIsToolStrip)
         {
 			// The finally block releases the lock on every path, including the early returns.
 			Monitor.Enter(chcklistboxQueues_Jobs);
@@ -38,7 +38,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 //For JobsTab check/unch
                 
                 
-                if (submittingOwner == Gui.All)
+                if (queueGroup == Gui.All)
                 {
                     // With no MDI IDs nothing is checked or unchecked. Returning here also skips
                     // the filter update at the end.
@@ -57,7 +57,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 						toolStripSplitJobsQueues.Text = "";
 					}
                 }
-                else if (submittingOwner == Gui.Queues_Online)
+                else if (queueGroup == Gui.Queues_Online)
                 {
                     if(m_mdiIDs == null || m_mdiIDs.Length == 0)
                     {
@@ -108,7 +108,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                     }
                 }
-                else if (submittingOwner == Gui.Queues_Offline)
+                else if (queueGroup == Gui.Queues_Offline)
                 {
                     if(m_mdiIDs == null || m_mdiIDs.Length == 0)
                     {
@@ -152,7 +152,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
 
                 }
-                else if (submittingOwner == Gui.Queues_Remote)
+                else if (queueGroup == Gui.Queues_Remote)
                 {
                     if(m_mdiIDs == null || m_mdiIDs.Length == 0)
                     {
@@ -210,9 +210,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 		/// <summary>
 		/// The jobs tab state check
 		/// </summary>
-		/// <param name="strMDI">state group to check</param>
+		/// <param name="stateGroup">state group to check</param>
 		/// <param name="blnIsChecked"></param>
-		private void JobsStatesChecked(string strMDI, bool blnIsChecked)
+		private void JobsStatesChecked(string stateGroup, bool blnIsChecked)
 		{
 			// blnIsChecked is the state before the click: false checks the group and true unchecks
 			// it. The selection handler always passes false. The lock is held for the whole method
@@ -221,7 +221,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 			try
 			{
 				#region Jobs
-				if (strMDI == Gui.All)
+				if (stateGroup == Gui.All)
 				{
 					if (!blnIsChecked)
 					{
@@ -235,7 +235,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					}
 
 				}
-				else if (strMDI == Gui.States_UnCompleted)
+				else if (stateGroup == Gui.States_UnCompleted)
 				{
 					if (!blnIsChecked)
 					{
@@ -270,7 +270,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					}
 
 				}
-				else if (strMDI == Gui.TransferState_Completed)
+				else if (stateGroup == Gui.TransferState_Completed)
 				{
 					if (!blnIsChecked)
 					{
@@ -287,7 +287,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					}
 
 				}
-				else if (strMDI == Gui.TransferState_Failed)
+				else if (stateGroup == Gui.TransferState_Failed)
 				{
 					if (!blnIsChecked)
 					{

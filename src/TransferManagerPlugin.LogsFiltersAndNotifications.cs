@@ -37,20 +37,20 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 		/// </summary>
 		private void toolStrip4_ItemClicked( object sender, ToolStripItemClickedEventArgs e )
 		{
-			string strClikedItem = e.ClickedItem.Text;
+			string strClickedItem = e.ClickedItem.Text;
             
 			string strLicenseAvailable = string.Empty;
 			LicenseManagerService.GetInstance().IsUserAssignedRole( Role.NLBroadcaster, ref strLicenseAvailable );
 
             // Find is ignored here, so a click on it does nothing in this handler.
-            if ( strClikedItem == Properties.Resources.Find )
+            if ( strClickedItem == Properties.Resources.Find )
             {
                 return;
             }
             
             // Show Details flips the button's checked state and the visibility of toolStrip5
             // together, so the two stay in step.
-            if ( strClikedItem == Properties.Resources.ShowDetails )
+            if ( strClickedItem == Properties.Resources.ShowDetails )
 			{
                 if ( toolStripButtonLogsShowDetails.Checked != true )
 				{
@@ -73,7 +73,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				return;
 			}
 
-			if ( strClikedItem == Properties.Resources.Delete )
+			if ( strClickedItem == Properties.Resources.Delete )
 			{
                  DialogResult key = MessageBox.Show( this, Properties.Resources.Question_Text_Delete_Logs_Filter,
                     Properties.Resources.Question_Text_Delete_Logs_Filter_Title,
@@ -293,14 +293,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
         private void toolStrip5_ItemClicked( object sender, ToolStripItemClickedEventArgs e )
         {
-            string strClikedItem = e.ClickedItem.Text;
+            string strClickedItem = e.ClickedItem.Text;
             string strLicenseAvailable = string.Empty;
             // The licence result decides what the save dialog offers.
             bool blnIsLicenceAvailable = LicenseManagerService.GetInstance().IsUserAssignedRole( Role.NLBroadcaster, ref strLicenseAvailable );
 
             #region Save
 
-            if ( strClikedItem == Properties.Resources.Save )
+            if ( strClickedItem == Properties.Resources.Save )
             {
                 #region Save
                 SaveDialog objSaveDlg = new SaveDialog();
@@ -363,15 +363,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         objFilter.ColumnWidth.Add( tableColumnWidth[tableColSeq[counter].ToString( )].ToString( ) );
                     }
 
-                    TransferPluginLogsSavedFilters percl = new TransferPluginLogsSavedFilters();
-                    percl.FilterObject = objFilter;
-                    percl.Name = objFilter.FilterName;
-                    percl.UserName = Helper.currentUser;
-                    percl.Global = objFilter.Global;
+                    TransferPluginLogsSavedFilters objPluginFilter = new TransferPluginLogsSavedFilters();
+                    objPluginFilter.FilterObject = objFilter;
+                    objPluginFilter.Name = objFilter.FilterName;
+                    objPluginFilter.UserName = Helper.currentUser;
+                    objPluginFilter.Global = objFilter.Global;
 
                     // The new filter is added to the list, the array mirror is rebuilt, and the
                     // result is persisted before the combo box is updated.
-                    lstPluginLogsSavedFilters.Add( percl );
+                    lstPluginLogsSavedFilters.Add( objPluginFilter );
 
                     m_pluginLogsSavedFilters = new TransferPluginLogsSavedFilters[lstPluginLogsSavedFilters.Count];
 
@@ -396,7 +396,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             #region Reset
 
-            else if ( strClikedItem == Properties.Resources.Reset )
+            else if ( strClickedItem == Properties.Resources.Reset )
             {
                 //Reset the filter object
                 LogsFilters objCustomFilter = new LogsFilters();

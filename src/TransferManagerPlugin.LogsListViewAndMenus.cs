@@ -210,7 +210,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 			(contextMenu.Items).Clear();
 			int selectedItemsCount = (selectedListView.SelectedItems).Count;
             //just to differentiate whether the click event on listview'contextmenu or row selection (before enabling list views right click)
-            bool isColChooserMenu = false;
+            bool isRowMenu = false;
 			
 			//right-click performed on the headers.
 			int headerHeight = selectedListView.GetVisibleHeaderHeight();
@@ -228,13 +228,13 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 			{
 				// True means the click fell below the header, so the row menu for the tab is built
 				// instead of the column chooser.
-				isColChooserMenu = true;
+				isRowMenu = true;
 			}
 
 
 			if (selectedTab.Equals(Properties.Resources.Jobs_Tab))
 			{
-				if(isColChooserMenu)	//not column chooser menu
+				if(isRowMenu)	//not column chooser menu
 				{
 					(contextMenu.Items).AddRange(new System.Windows.Forms.ToolStripItem[] {
 																							  this.cancelMenuItem,
@@ -269,7 +269,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 			}
             else if (selectedTab.Equals(Properties.Resources.Devices_Tab))
 			{
-                if(isColChooserMenu)	//not column chooser menu
+                if(isRowMenu)	//not column chooser menu
                 {
                     (contextMenu.Items).AddRange(new System.Windows.Forms.ToolStripItem[] {
 																							  this.viewTransfersMenuItem,																							  
@@ -289,7 +289,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
    			}
             else if (selectedTab.Equals(Properties.Resources.Logs_Tab))
 			{
-                if(isColChooserMenu)	//not column chooser menu
+                if(isRowMenu)	//not column chooser menu
                 {
                     (contextMenu.Items).AddRange(new System.Windows.Forms.ToolStripItem[] {
 																							  this.resubmitMenuItem,
@@ -314,7 +314,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
        
 		internal void AddInitiators(string initiator)
 		{
-			bool m_flag;
+			bool blnNewLogsInitiator;
 			if (!chcklistboxUsers_Jobs.Items.Contains(initiator))
 			{
 				chcklistboxUsers_Jobs.Items.Add(initiator);
@@ -328,16 +328,16 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
 			if (!chcklistboxUsers_Logs.Items.Contains(initiator))
 			{
-				m_flag = true;
+				blnNewLogsInitiator = true;
 				chcklistboxUsers_Logs.Items.Add(initiator);
 			}
 			else
 			{
-				m_flag = false;
+				blnNewLogsInitiator = false;
 			}
 			// The Logs list is checked, and its filter updated, only when this initiator was newly
 			// added. A repeated initiator does not touch the filter again.
-			if (toolStripSplitLogsUser.Text.Equals(Properties.Resources.SubmittedBy_AllUsers) && m_flag)
+			if (toolStripSplitLogsUser.Text.Equals(Properties.Resources.SubmittedBy_AllUsers) && blnNewLogsInitiator)
 			{
 				chcklistboxUsers_Logs.SetItemChecked(chcklistboxUsers_Logs.Items.Count - 1, true);
 				AddValuesToLogsFilterObject(Properties.Resources.Submitted_By);

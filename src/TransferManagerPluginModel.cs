@@ -757,44 +757,44 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // CompletionStates is left unset.
                 if (objFilter.TransferStates != null && !bAll)
                 {
-                    int iCurrByDefault = 0;
+                    int stateIndex = 0;
                     states = new TransferState[objFilter.TransferStates.Count];
 
                     foreach (string state in objFilter.TransferStates)
                     {
                         if (state == Properties.Resources.TransferState_Pending)
                         {
-                            states[iCurrByDefault++] = TransferState.Pending;
+                            states[stateIndex++] = TransferState.Pending;
 
                         }
                         else if (state == Properties.Resources.TransferState_Submitting)
                         {
-                            states[iCurrByDefault++] = TransferState.Submitting;
+                            states[stateIndex++] = TransferState.Submitting;
 
                         }
                         else if (state == Properties.Resources.TransferState_InProgress)
                         {
-                            states[iCurrByDefault++] = TransferState.Transferring;
+                            states[stateIndex++] = TransferState.Transferring;
 
                         }
                         else if (state == Properties.Resources.TransferState_Paused)
                         {
-                            states[iCurrByDefault++] = TransferState.Paused;
+                            states[stateIndex++] = TransferState.Paused;
 
                         }
                         else if (state == Properties.Resources.TransferState_Cancelled)
                         {
-                            states[iCurrByDefault++] = TransferState.Cancelled;
+                            states[stateIndex++] = TransferState.Cancelled;
 
                         }
                         else if (state == Properties.Resources.TransferState_Completed)
                         {
-                            states[iCurrByDefault++] = TransferState.Complete;
+                            states[stateIndex++] = TransferState.Complete;
 
                         }
                         else if (state == Properties.Resources.TransferState_Failed)
                         {
-                            states[iCurrByDefault++] = TransferState.Failed;
+                            states[stateIndex++] = TransferState.Failed;
 
                         }
                     }
@@ -1038,7 +1038,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             TransferStatus[] transferStatus = null;
             bool bWantMoreItems = false;
 
-            bool blnCatch = false;
+            bool blnRunFinished = false;
             try
             {
                 bool bMoreRemaining = false;
@@ -1192,7 +1192,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         else
                         {
                             // The last chunk, empty or not, ends the unfiltered run.
-                            blnCatch = true;
+                            blnRunFinished = true;
                         }
                     }
                 }
@@ -1201,14 +1201,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             catch (Exception ex)
             {
                 TransferManagerService.GetInstance().LogEvent(PluginModelHelper.pluginObj, EventLog.EventType.Error, EventLog.EventSeverity.Severe, "Exception in GetTransferHistoryForUser(...) : Message : " + ex.Message + " : Stacktrace : " + ex.StackTrace.ToString());
-                blnCatch = true;
+                blnRunFinished = true;
             }
 
             // The run counts as finished when the map that drives the active mode is empty. &&
             // binds tighter than ||, so each flag is paired only with its own map test.
             if (m_blnInitiatorsNQueues && m_QueuesTableMap.Count == 0 || (m_blnInitiators && m_InitiatorsTableMap.Count == 0 || m_blnQueues && m_QueuesTableMap.Count == 0))
             {
-                blnCatch = true;
+                blnRunFinished = true;
             }
 
             // An empty or null chunk also ends the run when no filter mode flag is set, which is
@@ -1217,14 +1217,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 if (((m_blnInitiatorsNQueues && m_QueuesTableMap.Count == 0)) || ((m_blnInitiators && m_InitiatorsTableMap.Count == 0)) || ((m_blnQueues && m_QueuesTableMap.Count == 0)) || (!(m_blnQueues | m_blnInitiators | m_blnInitiatorsNQueues)))
                 {
-                    blnCatch = true;
+                    blnRunFinished = true;
                 }
             }
 
             // The final step puts the logs tab cursor back to Default on the UI thread. EndInvoke
             // blocks this callback until the UI thread has done that. The mode flags are then
             // cleared so the next query starts with none set.
-            if (blnCatch)
+            if (blnRunFinished)
             {
                 ChangeCursorDelegate delUpdateTransferUIs = new ChangeCursorDelegate(this.ChangeCursor);
                 IAsyncResult delAsyncResult = PluginModelHelper.pluginObj.logsTabPage.BeginInvoke(delUpdateTransferUIs, PluginModelHelper.pluginObj.logsTabPage);

@@ -28,12 +28,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                a += value;
+                activeTransferJobCountChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                a -= value;
+                activeTransferJobCountChanged -= value;
             }
         }
 
@@ -42,9 +42,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// </summary>
         internal void ActiveXferCountChange()
         {
-            if (a != null)
+            if (activeTransferJobCountChanged != null)
             {
-                a();
+                activeTransferJobCountChanged();
             }
         }
 
