@@ -142,7 +142,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         }
                         lock (PluginModelHelper.pluginObj.jobsListView)
                         {
-                            ((ListView)PluginModelHelper.pluginObj.jobsListView).Items.Clear();
+                            PluginModelHelper.pluginObj.jobsListView.Items.Clear();
                             m_objPluginModel.GetAllTransferStatusAsync();
                         }
                     }
@@ -151,7 +151,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_objFilter.TransferQueues.Clear();
                         lock (PluginModelHelper.pluginObj.jobsListView)
                         {
-                            ((ListView)(PluginModelHelper.pluginObj.jobsListView)).Items.Clear();
+                            PluginModelHelper.pluginObj.jobsListView.Items.Clear();
                         }
                         // Only the first entry is inspected. If it is the Online, Offline, Remote
                         // or All choice, or the "Null" marker, that single entry is stored and all
@@ -189,7 +189,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             lock (PluginModelHelper.pluginObj.jobsListView)
                             {
-                                ((ListView)PluginModelHelper.pluginObj.jobsListView).Items.Clear();
+                                PluginModelHelper.pluginObj.jobsListView.Items.Clear();
                             }
                             // AllUsers and the "Null" marker store just that first entry and fetch
                             // everything. CurrentUser stores the marker, not the user name,
@@ -244,7 +244,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                     lock (PluginModelHelper.pluginObj.jobsListView)
                     {
-                        ((ListView)PluginModelHelper.pluginObj.jobsListView).Items.Clear();
+                        PluginModelHelper.pluginObj.jobsListView.Items.Clear();
                         m_objPluginModel.GetAllTransferStatusAsync();
                     }
                 }
@@ -296,9 +296,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             bool isResubmit=true;
             TransferItem[] transferItemArray = new TransferItem[selectedItems.Count];
             int index = 0;
-            URI sourceURI = null;
-            URI destinationURI = null;
-            DateTime submittingTime;
             string transferToken = string.Empty;            
             TransferToken[] transferTokenArray = new TransferToken[selectedItems.Count];
 
@@ -306,9 +303,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 TransferStatusMonitor listItemTag = item.Tag as TransferStatusMonitor;
                 transferTokenArray[index] = listItemTag.CurrentTransferToken;
-                sourceURI = listItemTag.SourceURI;
-                destinationURI = listItemTag.DestinationURI;
-                submittingTime = listItemTag.SubmittingTime;
                 transferToken = listItemTag.CurrentTransferToken.Token.ToString();
                 TransferTokenHandler objTransferTokenHandler = Helper.newTransferTokenMap[transferToken] as TransferTokenHandler;
                 // The stored handler counts how many times its item has been submitted.
@@ -359,11 +353,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // Managers may cancel any such row; other users may cancel only rows whose Initiator
             // equals Helper.currentUser. The first row that fails stops the loop with false.
             // Example: one own InProgress row plus one Completed row gives false.
-            JobsPublicInfo.blnJobsCanCancelTransfer = false;
             JobsPublicInfo.blnJobsCanCancelTransfer = m_blnUserHasMediaManagerRole = PluginControllerHelper.UserHasMediaManagerRole(m_objPluginModel);
             if (selectedItems.Count != 0)
             {
-                ArrayList selectedTransfers = new ArrayList(selectedItems.Count);
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
@@ -410,7 +402,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             JobsPublicInfo.blnJobsCanPauseTransfer = m_blnUserHasMediaManagerRole = PluginControllerHelper.UserHasMediaManagerRole(m_objPluginModel);
             if (selectedItems.Count != 0)
             {
-                ArrayList selectedTransfers = new ArrayList(selectedItems.Count);
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
@@ -450,11 +441,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             // Only Paused rows can be resumed. The owner or a manager is required, and the first
             // row that fails ends the check with false.
-            JobsPublicInfo.blnJobsCanResumeTransfer = false;
             JobsPublicInfo.blnJobsCanResumeTransfer = m_blnUserHasMediaManagerRole = PluginControllerHelper.UserHasMediaManagerRole(m_objPluginModel);
             if (selectedItems.Count != 0)
             {
-                ArrayList selectedTransfers = new ArrayList(selectedItems.Count);
                 foreach (ListViewItem listItem in selectedItems)
                 {
                     TransferStatusMonitor listItemTag = listItem.Tag as TransferStatusMonitor;
@@ -492,9 +481,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         internal void CanResubmitTransfers(ListView.SelectedListViewItemCollection selectedItems)
         {
             string key = string.Empty;
-            string value = string.Empty;
             TransferTokenHandler objTransferTokenHandler = null;
-            JobsPublicInfo.blnJobsCanResubmitTransfer = false;
             // Only Failed or Cancelled rows qualify. A row that is neither owned by the user nor
             // allowed by the manager role returns false at once.
             JobsPublicInfo.blnJobsCanResubmitTransfer = m_blnUserHasMediaManagerRole = PluginControllerHelper.UserHasMediaManagerRole(m_objPluginModel);
@@ -539,11 +526,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             if (objTransferTokenHandler.ParentToken != null)
                             {
-                                if (objTransferTokenHandler.ParentToken != null)
-                                {
-                                    objTransferTokenHandler.TransferCount = transferCount;
-                                    objTransferTokenHandler = Helper.newTransferTokenMap[objTransferTokenHandler.ParentToken.Token.ToString()] as TransferTokenHandler;
-                                }
+                                objTransferTokenHandler.TransferCount = transferCount;
+                                objTransferTokenHandler = Helper.newTransferTokenMap[objTransferTokenHandler.ParentToken.Token.ToString()] as TransferTokenHandler;
                             }
                             else
                             {

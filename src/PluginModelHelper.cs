@@ -693,7 +693,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 if (index != NumericConstants.CONST_INT_Value_Negative_One)
                                 {
                                     isListedTransfer = true;
-                                    itemToBeChanged = pluginObj.jobsListView.Items[index] as ListViewItem;
+                                    itemToBeChanged = pluginObj.jobsListView.Items[index];
                                     // To prevent multiple progess events from updating the UI, this will only keep the latest one received.
                                     if (itemToBeChanged.Tag is TransferStatusMonitor)
                                     {

@@ -695,9 +695,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// <param name="e"></param>
         private void toolStripLogsFilterComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ToolStripComboBox toolStripCombobox = (ToolStripComboBox)toolStripLogsFilterComboBox;
-
-            string strText = toolStripCombobox.SelectedItem.ToString();
+            string strText = toolStripLogsFilterComboBox.SelectedItem.ToString();
             // Group server filters hide toolStrip5 and check the matching queues. Custom only
             // shows toolStrip5. Any other entry is passed to AssignSelectedFilterToUI by its text.
             if (strText == Resources.Filter_AllServers || strText == Resources.Filter_OnlineServers
@@ -742,7 +740,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         {
             try
             {
-                ListView.SelectedListViewItemCollection selectedItems = ((ListView)jobsListView).SelectedItems;
+                ListView.SelectedListViewItemCollection selectedItems = jobsListView.SelectedItems;
                 // These run in order inside one try. If one throws, the checks after it are
                 // skipped and only a warning is logged.
                 objJobsController.CanCancelTransfers(selectedItems);
@@ -764,7 +762,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             m_selectedTab = Resources.Jobs_Tab;
             // Properties open only for a single selection. m_selectedTab is set first, before the
             // shared properties handler runs.
-            if (((ListView)jobsListView).SelectedItems.Count == 1)
+            if (jobsListView.SelectedItems.Count == 1)
             {
                 propertiesMenuItem_Click(sender, e);
             }

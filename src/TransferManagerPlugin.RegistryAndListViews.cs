@@ -148,7 +148,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                {
                    // This branch runs only when the first saved entry is not All. If All appears
                    // later in the list, this test also fails and no columns are added at all.
-                   if ((!m_lstDeviceListViewCols.Contains((string)Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.All)))
+                   if ((!m_lstDeviceListViewCols.Contains(Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.All)))
                    {
                        int val = 0;
                        Hashtable colIdx = new Hashtable();
@@ -160,13 +160,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                        foreach (string prop in m_lstDeviceListViewCols)
                        {
 
-                           colIdx.Add(prop.ToString(), val);
+                           colIdx.Add(prop, val);
                            colWidth.Add(prop, lstDeviceListViewColWidth[val]);
                            val++;
 
 
                        }
-                       val = 0;
                        // Hashtable does not enumerate in insertion order, so columns are added
                        // here in an arbitrary order. The saved left-to-right order is carried by
                        // DisplayIndex, set in the loop below, not by a column's position in
@@ -181,7 +180,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                            colHeader.Tag = typeof(string);
 
                            colHeader.Width = Convert.ToInt32(colWidth[colHeader.Name]);
-                           val++;
                        }
                        // Each row's own text is the device name and fills the first column, so
                        // the Name column is moved first in Columns; DisplayIndex still places it.
@@ -325,7 +323,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // after it always run.
                 if (lstJobsListViewColWidth != null)
                 
-                    if ((!m_lstJobsListViewCols.Contains((string)Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.All)))
+                    if ((!m_lstJobsListViewCols.Contains(Minerex.MediaFrame.MAMUIPlugins.Transfer.Properties.Resources.All)))
                     {
                         int val = 0;
                         Hashtable colIdx = new Hashtable();

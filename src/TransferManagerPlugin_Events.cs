@@ -729,7 +729,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                 // Get transfer items...partial copy doesn't pass through this method.
                 // only for normal copy and normal move..
-                if (srcURIs != null && srcURIs.Length != 0 && destContainerURI != (URI)null)
+                if (srcURIs != null && srcURIs.Length != 0 && destContainerURI != null)
                 {
                     // A null return means the user cancelled the options dialog, and nothing is
                     // submitted.

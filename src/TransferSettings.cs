@@ -416,7 +416,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             {
                                 TransferOptionEnumeratedChoices trEnumCon = (TransferOptionEnumeratedChoices)trCon;
 
-                                if (!((TransferOptionChoices)trEnumCon).OptionName.Equals(trOption.Name))
+                                if (!trEnumCon.OptionName.Equals(trOption.Name))
                                 {
                                     continue;
                                 }
