@@ -56,10 +56,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				return false;
 			}
 
-			FilterBase objFilter = filterObj;
 			// The caller's filter object is locked, as AddFilterToObject does while it rewrites
 			// the lists.
-			lock (objFilter)
+			lock (filterObj)
 			{
 				if (this.TransferStates.Count != 0)
 				{

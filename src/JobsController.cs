@@ -127,8 +127,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             
             if (!blnAllfilterDeleted)            
             {
-                FilterBase objFilter = m_objFilter;
-                lock (objFilter)
+                lock (m_objFilter)
                 {
                     // The state list is replaced as a whole. The rows are then cleared before
                     // fresh statuses are requested, so rows from the old filter do not stay on
@@ -225,8 +224,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             //Fix for defect 11816 and 12815 -- End
             else
             {
-                FilterBase objFilter = m_objFilter;
-                lock (objFilter)
+                lock (m_objFilter)
                 {
                     // Only the named list is cleared. The other two lists keep their entries for
                     // the full reload below.

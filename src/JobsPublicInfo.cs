@@ -402,8 +402,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     lstStateName.Add(strState);
                     // A single ticked state yields a keyword only for Completed or Failed. Any
                     // other single state leaves lstState empty.
-                    if (strState == Transfer.Properties.Resources.TransferState_Completed || strState == Transfer.Properties.Resources.TransferState_Failed
-                        || strState == Transfer.Properties.Resources.TransferState_Completed || strState == Transfer.Properties.Resources.TransferState_Failed)
+                    if (strState == Transfer.Properties.Resources.TransferState_Completed || strState == Transfer.Properties.Resources.TransferState_Failed)
                     {
                         lstState.Add(strState);
                     }

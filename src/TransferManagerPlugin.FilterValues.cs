@@ -574,7 +574,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // 23:59:59. For example, at 14:20:35 tsStart is -14:20:35 and tsEnd is 9:39:24.
                 // Milliseconds are not removed, so both bounds keep the current sub-second part.
                 TimeSpan tsStart = new TimeSpan(-DateTime.Now.Hour,-DateTime.Now.Minute,-DateTime.Now.Second); 
-                TimeSpan tsEnd = new TimeSpan((23-DateTime.Now.Hour),(60-DateTime.Now.Minute-1),(60-DateTime.Now.Second-1));
+                TimeSpan tsEnd = new TimeSpan((23-DateTime.Now.Hour),(Constants.MAX_MINUTES-DateTime.Now.Minute-1),(Constants.MAX_SECONDS-DateTime.Now.Second-1));
                 if (toolStripSplitLogsSubmit.Text.Equals(Resources.All_Dates))
                 {
                     // All_Dates is sent as the widest possible range, MinValue then MaxValue.
@@ -586,14 +586,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
                 else if (toolStripSplitLogsSubmit.Text.Equals(Resources.Last_Week))
                 {
-                    // GetHashCode on DayOfWeek gives its numeric value, with Sunday as 0 and
+                    // DayOfWeek as a number has Sunday as 0 and
                     // Saturday as 6. On a Wednesday (3) the end is Now minus 4 days, the previous
                     // Saturday at 23:59:59. The start is Now minus 10 days, the Sunday before that
                     // at 00:00. The range is the last full Sunday-to-Saturday week.
-                    int day = DateTime.Now.DayOfWeek.GetHashCode();                    
+                    int day = (int)DateTime.Now.DayOfWeek;                    
                     dtmTo = DateTime.Now.AddDays(-day - 1);
                     dtmTo = dtmTo.Add(tsEnd);
-                    dtmFrom = DateTime.Now.AddDays(-day - 7);
+                    dtmFrom = DateTime.Now.AddDays(-day - Constants.MAX_DAYS_IN_WEEK);
                     dtmFrom = dtmFrom.Add(tsStart);
 
                     arrCheckedValues.Add(dtmFrom);
@@ -605,9 +605,9 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // before the end week's Saturday plus one. On a Wednesday the start is Now
                     // minus 17 days, a Sunday, and the range covers two full weeks ending on the
                     // previous Saturday.
-                    int day = DateTime.Now.DayOfWeek.GetHashCode();
+                    int day = (int)DateTime.Now.DayOfWeek;
                     dtmTo = DateTime.Now.AddDays(-day - 1);
-                    dtmFrom = DateTime.Now.AddDays(-day - 14);
+                    dtmFrom = DateTime.Now.AddDays(-day - Constants.TWO_WEEKS);
                     dtmFrom = dtmFrom.Add(tsStart);
                     dtmTo = dtmTo.Add(tsEnd);
 
@@ -640,19 +640,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // today's day. On day 10 of month 3 that is month 12 day 10, plus 21 days,
                     // giving day 31. The start moves one year back, then to month 1, then to day
                     // 1. The result is the previous calendar year.
-                    dtmTo = DateTime.Now;
                     dtmTo = DateTime.Now.AddYears(-1);
 
                     int day = DateTime.Now.Day,
                         month = DateTime.Now.Month,
                         daysToAdd = 31 - day,
-                        monthsToAdd = 12 - month;
+                        monthsToAdd = Constants.MAX_MONTHS_IN_YEAR - month;
 
                     dtmTo = dtmTo.AddMonths(monthsToAdd);
                     dtmTo = dtmTo.AddDays(daysToAdd);
                     dtmTo = dtmTo.Add(tsEnd);
 
-                    dtmFrom = DateTime.Now;
                     dtmFrom = DateTime.Now.AddYears(-1);
                     dtmFrom = dtmFrom.AddMonths(-month + 1);
                     dtmFrom = dtmFrom.AddDays(-day + 1);

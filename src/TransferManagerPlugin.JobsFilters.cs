@@ -457,9 +457,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             int iCnt = 0;
                             foreach (TransferPluginJobsSavedFilters filterObject in lstPluginJobsSavedFilters)
                             {
-                                m_pluginJobsSavedFilters[iCnt] = new TransferPluginJobsSavedFilters();
                                 m_pluginJobsSavedFilters[iCnt] = filterObject;
-                                m_pluginJobsSavedFilters[iCnt].Name = filterObject.Name;
                                 iCnt++;
                             }
                             SettingsService.GetInstance().Serialize("TransferManagerPlugin:JobsFilters", this.m_pluginJobsSavedFilters, false);
@@ -702,7 +700,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     int iCount = 0;
                     foreach (TransferPluginJobsSavedFilters filterObject in lstPluginJobsSavedFilters)
                     {
-                        m_pluginJobsSavedFilters[iCount] = new TransferPluginJobsSavedFilters();
                         m_pluginJobsSavedFilters[iCount] = filterObject;
                         iCount++;
                     }

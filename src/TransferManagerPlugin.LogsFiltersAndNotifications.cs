@@ -97,7 +97,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 							int i = 0;
 							foreach ( TransferPluginLogsSavedFilters savedFilters in lstPluginLogsSavedFilters )
 							{
-								m_pluginLogsSavedFilters[i]	= new TransferPluginLogsSavedFilters();
 								m_pluginLogsSavedFilters[i] = savedFilters;
 								i++;
 							}
@@ -378,7 +377,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     int i = 0;
                     foreach ( TransferPluginLogsSavedFilters saveFilter in lstPluginLogsSavedFilters )
                     {
-                        m_pluginLogsSavedFilters[i] = new TransferPluginLogsSavedFilters();
                         m_pluginLogsSavedFilters[i] = saveFilter;
                         i++;
                     }

@@ -457,9 +457,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				string selectedDevice = (items[i].Tag as TransferStatusMonitor).MDI_Identity.Name;
 				TabPageEX tabpage = null;
 
-				TabPageEX tmptabpage = new TabPageEX();
-				tmptabpage.Name =  selectedDevice;
-				tmptabpage.Text = selectedDevice;
 				// An existing tab counts as the device's view only when its Name is exactly the
 				// device name (a case-sensitive match). In that case it is selected and not opened
 				// again.

@@ -374,7 +374,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 }
 
                 TransferOption[] o = m_optionHelperObj.SupportedTransferOptions;
-                TransferOptionChoices[] c = m_optionHelperObj.SupportedTransferOptionChoices;
 
                 List<TransferOption> settingsArr = new List<TransferOption>();
                 foreach (TransferOption savedOpt in o)
@@ -579,7 +578,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             }
             else
             {
-                m_savedOptions = null;
                 m_savedOptions = (TransferPluginSavedTransferOptions[])SettingsService.GetInstance().Deserialize("TransferManagerPlugin:SavedTransferOptions", typeof(TransferPluginSavedTransferOptions[]), false);
                 m_lstSavedTransferOptions.Clear();
                 if (m_savedOptions != null)
@@ -693,10 +691,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // The filter text is the two picker values joined by " | ".
             this.toolStripSplitLogsSubmit.Text = "";
             this.toolStripSplitLogsSubmit.Text = this.dateTimePickerFrom.Value.ToString() + " | " + dateTimePickerTo.Value.ToString();
-
-            object[] source = new object[2];
-            source[0] = this.dateTimePickerFrom.Value;
-            source[1] = this.dateTimePickerTo.Value;
 
             this.objLogsController.AddFilter(Properties.Resources.When_Submitted, this.toolStripSplitLogsSubmit.Text, false);
             // m_blnIsDateRefreshed is true only across the two ResetText calls.

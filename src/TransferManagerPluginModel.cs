@@ -931,7 +931,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     string[] strNames = new string[m_InitiatorsTableMap.Count];
                     m_InitiatorsTableMap.Keys.CopyTo(strNames, 0);
 
-                    m_transferFilter.Initiator = m_strCurrentFilterUser = strNames[0].ToString();
+                    m_transferFilter.Initiator = m_strCurrentFilterUser = strNames[0];
                     m_transferStartIndex = TransferManagerPlugin.TRANSFER_HISTORY_START_INDEX;
 
                     // With a current queue set, the walk moves to the next queue instead of
@@ -982,7 +982,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 string[] strNames = new string[m_QueuesTableMap.Count];
                                 m_QueuesTableMap.Keys.CopyTo(strNames, 0);
 
-                                m_strCurrentFilterQueue = strNames[0].ToString();
+                                m_strCurrentFilterQueue = strNames[0];
                                 m_transferFilter.MDIName = m_strCurrentFilterQueue;
 
                                 EnumerateUsersDelegate userDelegate = new EnumerateUsersDelegate(EnumerateInitiators);
@@ -1083,7 +1083,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     string[] strNames = new string[m_InitiatorsTableMap.Count];
                                     m_InitiatorsTableMap.Keys.CopyTo(strNames, 0);
 
-                                    m_strCurrentFilterUser = strNames[0].ToString();
+                                    m_strCurrentFilterUser = strNames[0];
                                     m_transferStartIndex = TransferManagerPlugin.TRANSFER_HISTORY_START_INDEX;
                                     EnumerateUsersDelegate userDelegate = new EnumerateUsersDelegate(EnumerateInitiators);
                                     userDelegate(m_strCurrentFilterUser);
@@ -1146,7 +1146,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     string[] strNames = new string[m_QueuesTableMap.Count];
                                     m_QueuesTableMap.Keys.CopyTo(strNames, 0);
 
-                                    m_strCurrentFilterQueue = strNames[0].ToString();
+                                    m_strCurrentFilterQueue = strNames[0];
                                     EnumeratedMDIsDelegate MDIDelegate = new EnumeratedMDIsDelegate(EnumerateQueues);
                                     MDIDelegate(m_strCurrentFilterQueue);
                                 }
@@ -1403,7 +1403,6 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     m_transferManagerServiceObj = TransferManagerService.GetInstance();
                 }
                 URI localDomainUri = URI.CreateDomainUri(Helper.domainName);
-                URI localUri = URI.LocalDomain;
                 m_identityList = m_transferManagerServiceObj.TransferService.GetTransferProviders(localDomainUri);
             }
             catch (Exception Ex)

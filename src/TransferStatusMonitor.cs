@@ -340,7 +340,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     return TimeSpan.MaxValue;
                 }
 
-                double percentRemaining = ((double)100 - percentCompleted);
+                double percentRemaining = ((double)Constants.MAX_TRANSFER_PERCENT - percentCompleted);
                 long estimatedRemainingTicks = (long)
                     (percentRemaining * ((double)(elapsedTime.Ticks) / (double)(percentCompleted)));
 
@@ -367,7 +367,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             int percentRemaning = -1;
             try
             {
-                percentRemaning = 100 - Convert.ToInt32(percentCompleted);
+                percentRemaning = Constants.MAX_TRANSFER_PERCENT - percentCompleted;
             }
             catch
             {
@@ -426,7 +426,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // 9:05:03 becomes "09:05:03".
             if (oDateTime.Hour < 10)
             {
-                hour = (0).ToString() + oDateTime.Hour.ToString();
+                hour = "0" + oDateTime.Hour.ToString();
             }
             else
             {
@@ -435,7 +435,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             if (oDateTime.Minute < 10)
             {
-                min = (0).ToString() + oDateTime.Minute.ToString();
+                min = "0" + oDateTime.Minute.ToString();
             }
             else
             {
@@ -444,7 +444,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
             if (oDateTime.Second < 10)
             {
-                sec = (0).ToString() + oDateTime.Second.ToString();
+                sec = "0" + oDateTime.Second.ToString();
             }
             else
             {

@@ -99,11 +99,6 @@ namespace Minerex.MediaFrame
             return new URI(domain, "*", "*", "*", new RegisteredType("*", "*"));
         }
 
-        public static URI LocalDomain
-        {
-            get { return CreateDomainUri(LocalDomainName); }
-        }
-
         /// <summary>"domain/device/location/asset,category/format"</summary>
         public override string ToString()
         {
