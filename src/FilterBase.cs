@@ -67,7 +67,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 					// flag unchanged. "Null" and All match every state.
 					foreach (string state in filterObj.TransferStates)
 					{
-						if (state == "Null")
+						if (state == Constants.NULL)
 						{
 							blnIsValidState = true;
 							count = count + 1;
@@ -189,7 +189,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				{
 					// Only the first queue entry decides whether a marker or group choice applies.
 					// The named lists hold MDI names, matched against the token's MDIName.
-					if (filterObj.TransferQueues[0].Equals("Null"))
+					if (filterObj.TransferQueues[0].Equals(Constants.NULL))
 					{
 						blnIsValidQueue = true;
 						count = count + 1;
@@ -248,7 +248,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 				{
 					foreach (string initiator in filterObj.SubmittedBy)
 					{
-						if (initiator == "Null")
+						if (initiator == Constants.NULL)
 						{
 							blnIsValidSubmittedBy = true;
 							count = count + 1;

@@ -156,7 +156,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         // or All choice, or the "Null" marker, that single entry is stored and all
                         // statuses are fetched. Otherwise every entry is treated as a queue name
                         // and queried on its own.
-                        if ((!(submittingValue[0].Equals(Resources.Queues_Online))) && (!(submittingValue[0].Equals(Resources.Queues_Offline))) && (!(submittingValue[0].Equals(Resources.Queues_Remote))) && (!(submittingValue[0].Equals(Resources.All))) && (!(submittingValue[0].Equals("Null"))))
+                        if ((!(submittingValue[0].Equals(Resources.Queues_Online))) && (!(submittingValue[0].Equals(Resources.Queues_Offline))) && (!(submittingValue[0].Equals(Resources.Queues_Remote))) && (!(submittingValue[0].Equals(Resources.All))) && (!(submittingValue[0].Equals(Constants.NULL))))
                         {
                             foreach (string queue in submittingValue)
                             {
@@ -194,7 +194,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             // everything. CurrentUser stores the marker, not the user name,
                             // because FilterBase compares it with Helper.currentUser when the
                             // check runs.
-                            if (submittingValue[0].Equals(Resources.SubmittedBy_AllUsers) || submittingValue[0].Equals("Null"))
+                            if (submittingValue[0].Equals(Resources.SubmittedBy_AllUsers) || submittingValue[0].Equals(Constants.NULL))
                             {
                                 m_objFilter.SubmittedBy.Add(submittingValue[0].ToString());
                                 m_objPluginModel.GetAllTransferStatusAsync();

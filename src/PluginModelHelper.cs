@@ -285,7 +285,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // The "listview" suffix is how this view is found later. UpdateNewDevices matches the
             // exact name (device "X" gives "Xlistview"), and the mouse and column chooser handlers
             // take the first control on the selected tab whose name contains it.
-            newLogListViewObject.Name = deviceName + "listview";
+            newLogListViewObject.Name = deviceName + Constants.MF_LISTVIEW;
 
             ColumnHeader newheader;
             ColumnChooser columnChooser = new ColumnChooser(newLogListViewObject);
@@ -423,7 +423,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // whose name contains "listview" is used, and nothing happens if there is none.
                 foreach (Control control in pluginObj.tabControl.SelectedTab.Controls)
                 {
-                    if (control.Name.Contains("listview"))
+                    if (control.Name.Contains(Constants.MF_LISTVIEW))
                     {
                         lv = control as MediaFrameListView;
                         break;
@@ -464,7 +464,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             MediaFrameListView lv = null;
             foreach (Control control in pluginObj.tabControl.SelectedTab.Controls)
             {
-                if (control.Name.Contains("listview"))
+                if (control.Name.Contains(Constants.MF_LISTVIEW))
                 {
                     lv = control as MediaFrameListView;
                     break;
@@ -971,7 +971,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         {
                             foreach (Control control in tabItem.Controls)
                             {
-                                if (control is MediaFrameListView && control.Name == mdiName + "listview")
+                                if (control is MediaFrameListView && control.Name == mdiName + Constants.MF_LISTVIEW)
                                 {
                                     ListView listview = control as ListView;
                                     string srcLocationUri = string.Empty;

@@ -118,7 +118,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// </summary>
         void SetToDefaults()
         {
-            this.FilterName = "TransferManagerPlugin:DefaultJobsFilter";
+            this.FilterName = Constants.DEFAULT_JOBS_FILTER;
             this.Global = true;
             this.ToolBarVisible = true;
             // The defaults go into a new FilterBase, so each of the three lists holds exactly one
@@ -226,7 +226,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// </summary>
         void SetToDefaults()
         {
-            this.FilterName = "TransferManagerPlugin:DefaultJobsFilter";
+            this.FilterName = Constants.DEFAULT_JOBS_FILTER;
             this.Global = true;
             this.Filter.TransferStates.Add(Resources.All);
             this.Filter.stringSubmittedUser = Resources.SubmittedBy_AllUsers;
@@ -326,7 +326,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 		void SetToDefaults()
 		{
             this.ColumnDescriptor = new ArrayList();
-            this.Name = "TransferManagerPlugin:DeviceFilters";
+            this.Name = Constants.PLUGIN_SAVED_DEVICE_FILTER;
 			this.Global = false;
 		}
 	}
@@ -405,7 +405,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // The wrapper's Global flag is separate from FilterObject.Global. By default this one
             // is false, while the inner JobsFilters defaults to true.
             m_bGlobal = false;
-            m_name = "TransferManagerPlugin:DefaultJobsFilter";
+            m_name = Constants.DEFAULT_JOBS_FILTER;
             m_jobsFilterObject = new JobsFilters();
         }
     }
@@ -484,7 +484,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // The logs wrapper has the same split: it is false here, while the inner LogsFilters
             // defaults Global to true.
             m_bGlobal = false;
-            m_name = "TransferManagerPlugin:DefaultLogsFilter";
+            m_name = Constants.DEFAULT_LOGS_FILTER;
             m_logsFilterObject = new LogsFilters();
         }
     }

@@ -121,7 +121,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 if (count == 0)
                 {
                     arrCheckedValues = new ArrayList(1);
-                    arrCheckedValues.Add("Null");
+                    arrCheckedValues.Add(Constants.NULL);
                 }
                 else
                 {
@@ -165,7 +165,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 if (count == 0)
                 {
                     arrCheckedValues = new ArrayList(1);
-                    arrCheckedValues.Add("Null");
+                    arrCheckedValues.Add(Constants.NULL);
                 }
                 else
                 {
@@ -211,7 +211,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 if (count == 0)
                 {
                     arrCheckedValues = new ArrayList(1);
-                    arrCheckedValues.Add("Null");
+                    arrCheckedValues.Add(Constants.NULL);
                 }
                 else
                 {

@@ -460,7 +460,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                 m_pluginJobsSavedFilters[iCnt] = filterObject;
                                 iCnt++;
                             }
-                            SettingsService.GetInstance().Serialize("TransferManagerPlugin:JobsFilters", this.m_pluginJobsSavedFilters, false);
+                            SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_JOBS_FILTER, this.m_pluginJobsSavedFilters, false);
                             // Before the name is removed, move the selection to the next entry if
                             // there is one, otherwise to the previous one. With 6 entries and
                             // index 5 selected, it moves to 4. With index 2 selected, it moves to
@@ -503,7 +503,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // user's filters and global ones are listed and applied. Combo entries are only
                 // added, never removed, and a name already present is not added twice.
                 lstPluginJobsSavedFilters.Clear();
-                m_pluginJobsSavedFilters = (TransferPluginJobsSavedFilters[])SettingsService.GetInstance().Deserialize("TransferManagerPlugin:JobsFilters", typeof(TransferPluginJobsSavedFilters[]), false);
+                m_pluginJobsSavedFilters = (TransferPluginJobsSavedFilters[])SettingsService.GetInstance().Deserialize(Constants.PLUGIN_SAVED_JOBS_FILTER, typeof(TransferPluginJobsSavedFilters[]), false);
                 if (m_pluginJobsSavedFilters != null && m_pluginJobsSavedFilters.Length != 0)
                 {
                     foreach (TransferPluginJobsSavedFilters filterObj in m_pluginJobsSavedFilters)
@@ -552,7 +552,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             else
             {
                 lstPluginLogsSavedFilters.Clear();
-                m_pluginLogsSavedFilters = (TransferPluginLogsSavedFilters[]) SettingsService.GetInstance().Deserialize("TransferManagerPlugin:LogsFilters", typeof(TransferPluginLogsSavedFilters[]), false);
+                m_pluginLogsSavedFilters = (TransferPluginLogsSavedFilters[]) SettingsService.GetInstance().Deserialize(Constants.PLUGIN_SAVED_LOGS_FILTER, typeof(TransferPluginLogsSavedFilters[]), false);
                 if (m_pluginLogsSavedFilters != null && m_pluginLogsSavedFilters.Length != 0)
                 {
                     foreach (TransferPluginLogsSavedFilters filterObj in m_pluginLogsSavedFilters)
@@ -703,7 +703,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         m_pluginJobsSavedFilters[iCount] = filterObject;
                         iCount++;
                     }
-                    SettingsService.GetInstance().Serialize("TransferManagerPlugin:JobsFilters", this.m_pluginJobsSavedFilters, false);
+                    SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_JOBS_FILTER, this.m_pluginJobsSavedFilters, false);
                     toolStripJobsFilterComboBox.Items.Add(objJobsFilter.FilterName);
                     // The flag is raised around the selection so the combo handler does not
                     // re-apply the filter that was just saved.

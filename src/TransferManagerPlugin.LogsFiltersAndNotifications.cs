@@ -101,7 +101,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 								i++;
 							}
 
-                            SettingsService.GetInstance().Serialize("TransferManagerPlugin:LogsFilters", m_pluginLogsSavedFilters, false);
+                            SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_LOGS_FILTER, m_pluginLogsSavedFilters, false);
 
                             // Selection moves to a neighbour before the item is removed, so the
                             // combo box never points at the removed name. It prefers the next
@@ -381,7 +381,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                         i++;
                     }
 
-                    SettingsService.GetInstance().Serialize("TransferManagerPlugin:LogsFilters", m_pluginLogsSavedFilters, false);
+                    SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_LOGS_FILTER, m_pluginLogsSavedFilters, false);
 
                     // The new name is appended and selected at once.
                     this.toolStripLogsFilterComboBox.Items.Add( objFilter.FilterName );

@@ -167,7 +167,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
 				#region Icon Initialisation
 				// Row icons come from the shared registered-type list at 16x16, 32-bit depth.
-				logsListView.SmallImageList = AskService.GetInstance().RegisteredTypeImageList.GetImageList(16,16, ColorDepth.Depth32Bit);
+				logsListView.SmallImageList = AskService.GetInstance().RegisteredTypeImageList.GetImageList(NumericConstants.CONST_SHORT_ScreenResolutionX16, NumericConstants.CONST_SHORT_ScreenResolutionY16, ColorDepth.Depth32Bit);
 				#endregion
 			}
 		}

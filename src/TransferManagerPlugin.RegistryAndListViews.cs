@@ -203,7 +203,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                // The handler is attached only after the columns and their states are set, so
                // nothing raised during setup reaches it. A new chooser is built on every call.
                colChooser.OnColumnSelected += new ColumnChooser.ColumnSelectedEventHandler(DeviceTabColChooser_OnColumnSelected);
-               this.devicesListView.SmallImageList = MAMUIS.CoreServices.AskService.GetInstance().RegisteredTypeImageList.GetImageList(16, 16, ColorDepth.Depth32Bit);
+               this.devicesListView.SmallImageList = MAMUIS.CoreServices.AskService.GetInstance().RegisteredTypeImageList.GetImageList(NumericConstants.CONST_SHORT_ScreenResolutionX16, NumericConstants.CONST_SHORT_ScreenResolutionY16, ColorDepth.Depth32Bit);
            }
        }
 
@@ -383,7 +383,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 jobsListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.None);
 
                 colChooser.OnColumnSelected += new ColumnChooser.ColumnSelectedEventHandler(JobsTabColChooser_OnColumnSelected);
-                jobsListView.SmallImageList = MAMUIS.CoreServices.AskService.GetInstance().RegisteredTypeImageList.GetImageList(16, 16, ColorDepth.Depth32Bit);
+                jobsListView.SmallImageList = MAMUIS.CoreServices.AskService.GetInstance().RegisteredTypeImageList.GetImageList(NumericConstants.CONST_SHORT_ScreenResolutionX16, NumericConstants.CONST_SHORT_ScreenResolutionY16, ColorDepth.Depth32Bit);
             }
         }
     }

@@ -32,7 +32,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
         /// Shared by all instances; paging of transfer history starts at index 0 in chunks of 250
         /// unless changed through the setters below.
         /// </summary>
-        internal static int TRANSFER_HISTORY_START_INDEX = 0;
+        internal static int TRANSFER_HISTORY_START_INDEX = Constants.HISTORY_START_INDEX;
         internal static int TRANSFER_HISTORY_CHUNK_SIZE = 250;
 		
 		internal static DomainDescription[] domainDesc = null;
@@ -205,7 +205,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                 if (srcURIs != null && srcURIs.Length > 0 && destContainerURI != null)
                 {
-                    transferItemArray = GetTransferItems(srcURIs, destContainerURI, "Copy Options", false,null,null);
+                    transferItemArray = GetTransferItems(srcURIs, destContainerURI, Constants.COPY_OPTIONS, false,null,null);
                     if (transferItemArray != null)
                     {
                         PluginControllerHelper.DoTransfer(transferItemArray, Helper.currentUser, out transferToken);
@@ -331,10 +331,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // matches, this branch and the check are skipped entirely.
                     foreach (Minerex.MediaFrame.Transfer.TransferOption opt in settingFormObj.m_trOption)
                     {
-                        if (opt.Name.Equals("PartialTransfer.TemporalPointStart"))
+                        if (opt.Name.Equals(Constants.PARTIAL_TRANSFER_STARTPOINT))
                             blnGotStartIndex = true;
 
-                        if (opt.Name.Equals("PartialTransfer.TemporalPointEnd"))
+                        if (opt.Name.Equals(Constants.PARTIAL_TRANSFER_ENDPOINT))
                             blnGotEndIndex = true;
                     }
 
@@ -383,14 +383,14 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     // SelectedOptions, so every supported name must be present there. The temporal
                     // points are left out here because a partial copy appends the caller's own
                     // start and end below.
-                    if (!savedOpt.Name.Equals("PartialTransfer.TemporalPointStart") && !savedOpt.Name.Equals("PartialTransfer.TemporalPointEnd"))
+                    if (!savedOpt.Name.Equals(Constants.PARTIAL_TRANSFER_STARTPOINT) && !savedOpt.Name.Equals(Constants.PARTIAL_TRANSFER_ENDPOINT))
                         settingsArr.Add(new TransferOption(savedOpt.Mdi, savedOpt.Name, m_optionHelperObj.SelectedOptionChoices[m_optionHelperObj.SelectedOptions.IndexOf(savedOpt.Name)]));
                 }
 
                 if (blnPartialTransfer)
                 {
-                    settingsArr.Add(new TransferOption(srcURIs[0], "PartialTransfer.TemporalPointStart", start));
-                    settingsArr.Add(new TransferOption(srcURIs[0], "PartialTransfer.TemporalPointEnd", end));
+                    settingsArr.Add(new TransferOption(srcURIs[0], Constants.PARTIAL_TRANSFER_STARTPOINT, start));
+                    settingsArr.Add(new TransferOption(srcURIs[0], Constants.PARTIAL_TRANSFER_ENDPOINT, end));
                 }
 
                 TransferOption[] trOptions = settingsArr.ToArray();
@@ -413,7 +413,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                     // Only the exact string "Move Options" sets the move flag. TransferCopy passes
                     // "Copy Options" and PartialCopy passes an empty string, so both always copy.
-                    if (copyORMove.Equals("Move Options"))
+                    if (copyORMove.Equals(Constants.MOVE_OPTIONS))
                     {
                         flag = MF.TRANSFER_FLAG.TRANSFER_FLAG_MOVE;
                     }
@@ -574,11 +574,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     m_savedOptions[i++] = item;
                 }
-                SettingsService.GetInstance().Serialize("TransferManagerPlugin:SavedTransferOptions", m_savedOptions, false);
+                SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_TRANSFEROPTIONS, m_savedOptions, false);
             }
             else
             {
-                m_savedOptions = (TransferPluginSavedTransferOptions[])SettingsService.GetInstance().Deserialize("TransferManagerPlugin:SavedTransferOptions", typeof(TransferPluginSavedTransferOptions[]), false);
+                m_savedOptions = (TransferPluginSavedTransferOptions[])SettingsService.GetInstance().Deserialize(Constants.PLUGIN_SAVED_TRANSFEROPTIONS, typeof(TransferPluginSavedTransferOptions[]), false);
                 m_lstSavedTransferOptions.Clear();
                 if (m_savedOptions != null)
                 {
@@ -661,7 +661,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             // because the list is used below without a null check.
             foreach (Control tabControlChild in tabControl.SelectedTab.Controls)
             {
-                if (tabControlChild.Name.Contains("listview"))
+                if (tabControlChild.Name.Contains(Constants.MF_LISTVIEW))
                 {
                     listView = tabControlChild as Minerex.MediaFrame.MAMUIPlugins.MAMUIShared.List.MediaFrameListView;
                     break;

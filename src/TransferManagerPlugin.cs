@@ -84,7 +84,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 objFilter.FilterObject = objJobsFilter;
                 objFilter.Name = objJobsFilter.FilterName;
                 objFilter.UserName = Helper.currentUser;
-                MAMUIShared.Settings.SettingsService.GetInstance().Serialize("TransferManagerPlugin:DefaultJobsFilter", objFilter, false);
+                MAMUIShared.Settings.SettingsService.GetInstance().Serialize(Constants.DEFAULT_JOBS_FILTER, objFilter, false);
 
             }
 
@@ -147,7 +147,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 objFilter.FilterObject = objLogsFilter;
                 objFilter.Name = objLogsFilter.FilterName;
                 objFilter.UserName = Helper.currentUser;
-                MAMUIShared.Settings.SettingsService.GetInstance().Serialize("TransferManagerPlugin:DefaultLogsFilter", objFilter, false);
+                MAMUIShared.Settings.SettingsService.GetInstance().Serialize(Constants.DEFAULT_LOGS_FILTER, objFilter, false);
 
             }
 
@@ -157,7 +157,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // The device column layout is saved every time, whether or not any filter is
                 // selected.
                 DeviceFilter objDevicesFilter = new DeviceFilter();
-                objDevicesFilter.Name = "TransferManagerPlugin:DeviceFilters";
+                objDevicesFilter.Name = Constants.PLUGIN_SAVED_DEVICE_FILTER;
                 objDevicesFilter.Global = false;
                 objDevicesFilter.ColumnDescriptor = new ArrayList();
                 objDevicesFilter.ColumnWidth = new ArrayList();
@@ -182,7 +182,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     objDevicesFilter.ColumnWidth.Add(hTtl[hDesc[jj].ToString()].ToString());
                 }
                 objDevicesFilter.UserName = Helper.currentUser;
-                MAMUIShared.Settings.SettingsService.GetInstance().Serialize("TransferManagerPlugin:DeviceFilters", objDevicesFilter, false);
+                MAMUIShared.Settings.SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_DEVICE_FILTER, objDevicesFilter, false);
             }
 
             // All three layouts must be read before the Columns collections are cleared below.

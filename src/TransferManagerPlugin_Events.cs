@@ -185,7 +185,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     {
                         JobsStatesChecked(stringTransferState, false);
                     }
-                    else if (stringTransferState == "Null")
+                    else if (stringTransferState == Constants.NULL)
                     {
                         // The literal "Null" marks a saved jobs filter with no state selected.
                         this.toolStripSplitJobsStates.Text = "";
@@ -234,7 +234,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     {
                         JobsCheckQueues(stringTransferState, true, false);
                     }
-                    else if (stringTransferState == "Null")
+                    else if (stringTransferState == Constants.NULL)
                     {
                         for (int i = 0; i < chcklistboxQueues_Jobs.Items.Count; i++)
                         {
@@ -299,7 +299,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             }
                             this.toolStripSplitJobsSubmittedBy.Text = stringTransferState;
                         }
-                        else if (stringTransferState == "Null")
+                        else if (stringTransferState == Constants.NULL)
                         {
                             for (int i = 0; i < chcklistboxUsers_Jobs.Items.Count; i++)
                             {
@@ -733,7 +733,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     // A null return means the user cancelled the options dialog, and nothing is
                     // submitted.
-                    xfers = GetTransferItems(srcURIs, destContainerURI, "Move Options", false, null, null);
+                    xfers = GetTransferItems(srcURIs, destContainerURI, Constants.MOVE_OPTIONS, false, null, null);
 
                     // If we have some items to transfer do it!  If we get null back, the operations was cancelled.															
                     if (xfers != null)

@@ -252,15 +252,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             {
                 name = ctrl.Name.Substring(0, ctrl.Name.IndexOf(":"));
 
-                if (ctrl.Name.Contains("ComboBox"))
+                if (ctrl.Name.Contains(Constants.COMBO_BOX))
                 {
                     selectedItem = (ctrl as ComboBox).SelectedItem;
                 }
-                else if (ctrl.Name.Contains("TextBox"))
+                else if (ctrl.Name.Contains(Constants.TEXT_BOX))
                 {
                     selectedItem = (ctrl as TextBox).Text;
                 }
-                else if (ctrl.Name.Contains("CheckBox"))
+                else if (ctrl.Name.Contains(Constants.CHECK_BOX))
                 {
                     selectedItem = (ctrl as CheckBox).Checked;
                 }
@@ -345,23 +345,23 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 foreach (TransferOption trOption in trOptionArray)
                 {
                     numberOfOptions++;             //tracks available number of every loop
-                    if (!trOption.Name.Equals("PartialTransfer.TemporalPointStart") 
-                        && !trOption.Name.Equals("PartialTransfer.TemporalPointEnd"))
+                    if (!trOption.Name.Equals(Constants.PARTIAL_TRANSFER_STARTPOINT) 
+                        && !trOption.Name.Equals(Constants.PARTIAL_TRANSFER_ENDPOINT))
                     {
                         if (trOption.Name.Equals("Priority"))
                         {
                             Label conLB = new Label();
                             conLB.Text = "Priority:";
-                            conLB.Name = conLB.Text + "Label";
+                            conLB.Name = conLB.Text + Constants.LABEL;
                             conLB.AutoSize = false;
                             conLB.Size = new System.Drawing.Size(conLB.Text.Length * 8, 25);
-                            conLB.Location = new System.Drawing.Point(8, (incrementY + (numberOfControls * 34)));
+                            conLB.Location = new System.Drawing.Point(8, (incrementY + (numberOfControls * Constants.TRANSFER_OPTION_UI_SIZE)));
                             conLB.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
                             ComboBox cbo = new ComboBox();
                             cbo.Name = trOption.Name + ":ComboBox";
                             cbo.Location = new System.Drawing.Point(conLB.Right + 3,
-                                (incrementY + (numberOfControls * 34)));
+                                (incrementY + (numberOfControls * Constants.TRANSFER_OPTION_UI_SIZE)));
                             cbo.Sorted = true;
                             conLB.Height = cbo.Height;
 
@@ -409,7 +409,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                             conLB.Name = conLB.Text + ":Label";
                             conLB.AutoSize = false;
                             conLB.Size = new System.Drawing.Size(conLB.Text.Length * 8, 25);
-                            conLB.Location = new System.Drawing.Point(8, (incrementY + (numberOfControls * 34)));
+                            conLB.Location = new System.Drawing.Point(8, (incrementY + (numberOfControls * Constants.TRANSFER_OPTION_UI_SIZE)));
                             conLB.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
                             foreach (TransferOptionChoices trCon in trOptionChoicesArray)
@@ -427,7 +427,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     ComboBox cbo = new ComboBox();
                                     cbo.Name = trOption.Name + ":ComboBox";
                                     cbo.Location = new System.Drawing.Point(conLB.Right + 3,
-                                        (incrementY + (numberOfControls * 34)));
+                                        (incrementY + (numberOfControls * Constants.TRANSFER_OPTION_UI_SIZE)));
                                     conLB.Height = cbo.Height;
                                     for (int l = 0; l < trEnumCon.Choices.Length; l++)
                                     {
@@ -448,7 +448,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                                     TextBox conTB = new TextBox();
                                     conTB.Name = trOption.Name + ":TextBox";
                                     conTB.Location = new System.Drawing.Point(conLB.Right + 3,
-                                        (incrementY + (numberOfControls * 34)));
+                                        (incrementY + (numberOfControls * Constants.TRANSFER_OPTION_UI_SIZE)));
 
                                     if (objSavedOptions != null)
                                     {
@@ -528,17 +528,17 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 foreach (Control Cont in groupBox1.Controls)
                 {
                     Name = Cont.Name.Substring(0, Cont.Name.IndexOf(":"));
-                    if (Cont.Name.Contains("ComboBox"))
+                    if (Cont.Name.Contains(Constants.COMBO_BOX))
                     {
                         SelectedValue = Values[location++];
                         (Cont as ComboBox).SelectedItem = SelectedValue;
                     }
-                    else if (Cont.Name.Contains("TextBox"))
+                    else if (Cont.Name.Contains(Constants.TEXT_BOX))
                     {
                         SelectedValue = Values[location++];
                         (Cont as TextBox).Text = SelectedValue.ToString();
                     }
-                    else if (Cont.Name.Contains("CheckBox"))
+                    else if (Cont.Name.Contains(Constants.CHECK_BOX))
                     {
                         SelectedValue = Values[location++];
                         (Cont as CheckBox).Checked = (bool)SelectedValue;
