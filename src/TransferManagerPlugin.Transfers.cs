@@ -104,11 +104,11 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
 
                 if (srcURI != null && destContainerURI != null&& startPoint != null&& endPoint != null)
                 {
-                    URI[] u = new URI[1];
-                    u[0] = srcURI;
+                    URI[] srcURIs = new URI[1];
+                    srcURIs[0] = srcURI;
                     // An empty option caption and the partial flag make GetTransferItems insist on
                     // both temporal point options.
-                    transferItemArray = GetTransferItems(u, destContainerURI, string.Empty, true,startPoint,endPoint);
+                    transferItemArray = GetTransferItems(srcURIs, destContainerURI, string.Empty, true,startPoint,endPoint);
                     if (transferItemArray != null)
                     {
                         PluginControllerHelper.DoTransfer(transferItemArray, Helper.currentUser, out transferToken);
@@ -373,10 +373,10 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                     }
                 }
 
-                TransferOption[] o = m_optionHelperObj.SupportedTransferOptions;
+                TransferOption[] supportedOptions = m_optionHelperObj.SupportedTransferOptions;
 
                 List<TransferOption> settingsArr = new List<TransferOption>();
-                foreach (TransferOption savedOpt in o)
+                foreach (TransferOption savedOpt in supportedOptions)
                 {
                     // SelectedOptions and SelectedOptionChoices are parallel lists. Each supported
                     // option's choice is fetched at the index where its name sits in

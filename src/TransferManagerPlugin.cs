@@ -32,7 +32,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 // and column name to width. Together they give the layout in the order the user
                 // sees it, not the order the columns were added.
                 Hashtable hDesc = new Hashtable();
-                Hashtable hTtl = new Hashtable();
+                Hashtable hWidth = new Hashtable();
 
                 // This block runs only when a jobs filter is selected. The selected entry's text
                 // becomes the saved filter's name.
@@ -62,8 +62,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     if (!hDesc.Contains(col.DisplayIndex))
                         hDesc.Add(col.DisplayIndex, col.Name);
-                    if (!hTtl.Contains(col.Name))
-                        hTtl.Add(col.Name, col.Width);
+                    if (!hWidth.Contains(col.Name))
+                        hWidth.Add(col.Name, col.Width);
 
                 }
 
@@ -75,7 +75,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 for (int jj = 0; jj < hDesc.Count; jj++)
                 {
                     objJobsFilter.ColumnDescriptor.Add(hDesc[jj].ToString());
-                    objJobsFilter.ColumnWidth.Add(hTtl[hDesc[jj].ToString()].ToString());
+                    objJobsFilter.ColumnWidth.Add(hWidth[hDesc[jj].ToString()].ToString());
                 }
 
                 // The jobs layout is written under a fixed key, so each save replaces the previous
@@ -93,7 +93,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             if ((this.toolStripLogsFilterComboBox.SelectedItem != null))
             {
                 Hashtable hDesc = new Hashtable();
-                Hashtable hTtl = new Hashtable();
+                Hashtable hWidth = new Hashtable();
 
                 LogsFilters objLogsFilter = new LogsFilters();
                 objLogsFilter.FilterName = this.toolStripLogsFilterComboBox.SelectedItem.ToString();
@@ -123,7 +123,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 objLogsFilter.ColumnWidth = new ArrayList();
 
                 hDesc.Clear();
-                hTtl.Clear();
+                hWidth.Clear();
 
 
                 // The same rules as for the jobs columns apply here: the first name per display
@@ -132,8 +132,8 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 {
                     if (!hDesc.Contains(col.DisplayIndex))
                         hDesc.Add(col.DisplayIndex, col.Name);
-                    if (!hTtl.Contains(col.Name))
-                        hTtl.Add(col.Name, col.Width);
+                    if (!hWidth.Contains(col.Name))
+                        hWidth.Add(col.Name, col.Width);
                 }
 
                 // This loop has the same precondition as the jobs loop: display indexes must be
@@ -141,7 +141,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 for (int jj = 0; jj < hDesc.Count; jj++)
                 {
                     objLogsFilter.ColumnDescriptor.Add(hDesc[jj].ToString());
-                    objLogsFilter.ColumnWidth.Add(hTtl[hDesc[jj].ToString()].ToString());
+                    objLogsFilter.ColumnWidth.Add(hWidth[hDesc[jj].ToString()].ToString());
                 }
                 TransferPluginLogsSavedFilters objFilter = new TransferPluginLogsSavedFilters();
                 objFilter.FilterObject = objLogsFilter;
@@ -163,15 +163,15 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 objDevicesFilter.ColumnWidth = new ArrayList();
 
                 Hashtable hDesc = new Hashtable();
-                Hashtable hTtl = new Hashtable();
+                Hashtable hWidth = new Hashtable();
 
 
                 foreach (ColumnHeader col in this.devicesListView.Columns)
                 {
                     if (!hDesc.Contains(col.DisplayIndex))
                         hDesc.Add(col.DisplayIndex, col.Name);
-                    if (!hTtl.Contains(col.Name))
-                        hTtl.Add(col.Name, col.Width);
+                    if (!hWidth.Contains(col.Name))
+                        hWidth.Add(col.Name, col.Width);
                 }
 
 
@@ -179,7 +179,7 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
                 for (int jj = 0; jj < hDesc.Count; jj++)
                 {
                     objDevicesFilter.ColumnDescriptor.Add(hDesc[jj].ToString());
-                    objDevicesFilter.ColumnWidth.Add(hTtl[hDesc[jj].ToString()].ToString());
+                    objDevicesFilter.ColumnWidth.Add(hWidth[hDesc[jj].ToString()].ToString());
                 }
                 objDevicesFilter.UserName = Helper.currentUser;
                 MAMUIShared.Settings.SettingsService.GetInstance().Serialize(Constants.PLUGIN_SAVED_DEVICE_FILTER, objDevicesFilter, false);
