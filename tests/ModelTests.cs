@@ -26,7 +26,8 @@ public class ModelTests
 
             // An option update that the server refuses is logged where its answer arrives.
             model.UpDateTransferOptionAsync(new TransferToken(System.Guid.NewGuid(), "NTFS-Share"), new TransferOption(destination, "Priority", PriorityEnum.Low));
-            Assert.True(PluginHost.Pump(() => System.IO.File.ReadAllText(EventLoggingService.GetInstance().LogFile).Contains("Exception during EndUpDateTransferOption")));
+            // The log is read under the logger's lock, so no answer is written to it meanwhile.
+            Assert.True(PluginHost.Pump(() => { lock (EventLoggingService.GetInstance()) return System.IO.File.ReadAllText(EventLoggingService.GetInstance().LogFile).Contains("Exception during EndUpDateTransferOption"); }));
 
             // The history lists the finished jobs that the filter lets through.
             TransferStatusFilter filter = new TransferStatusFilter { CompletionStates = new[] { TransferState.Complete, TransferState.Cancelled } };
