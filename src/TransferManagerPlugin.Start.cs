@@ -54,12 +54,12 @@ namespace Minerex.MediaFrame.MAMUIPlugins.Transfer
             SerializeDeserializeTransferOptions(false);
             RegisterForNotifications();
 
-            string logsFilterName = logsLayout == null ? Resources.Filter_AllServers : logsLayout.Name;
-            AssignSelectedFilterToUI(false, logsFilterName);
-            toolStripLogsFilterComboBox.SelectedItem = logsFilterName;
-            string jobsFilterName = jobsLayout == null ? Resources.Filter_AllServers : jobsLayout.Name;
-            AssignSelectedFilterToUI(true, jobsFilterName);
-            toolStripJobsFilterComboBox.SelectedItem = jobsFilterName;
+            // The saved filters are listed first, under a name that selects none of them; selecting
+            // the last used entry then applies it once, through the combo box handlers.
+            AssignSelectedFilterToUI(false, string.Empty);
+            toolStripLogsFilterComboBox.SelectedItem = logsLayout == null ? Resources.Filter_AllServers : logsLayout.Name;
+            AssignSelectedFilterToUI(true, string.Empty);
+            toolStripJobsFilterComboBox.SelectedItem = jobsLayout == null ? Resources.Filter_AllServers : jobsLayout.Name;
             PluginModelHelper.UpdateDevicesTab(m_mdiIDs);
         }
     }
